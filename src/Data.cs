@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using Google.ProtocolBuffers;
 
 public class Data
 {

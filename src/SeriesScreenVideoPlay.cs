@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 using RenderHeads.Media.AVProVideo;
-using Data;
 using UnityEngine.EventSystems;
 
 /// <summary>
