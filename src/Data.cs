@@ -12,7 +12,8 @@ public class Data
 		Beauty,
 		Shows,
 		Tour,
-		Sports
+		Sports,
+		Live
 	}
 
 	public enum Vip
@@ -86,6 +87,16 @@ public class Data
 		LimitSports,
 	}
 
+	// 直播: the live TV categories that JsonHD fills.
+	public enum Live
+	{
+		CCTV,
+		Professional,
+		Local,
+		Satellite,
+		Minority
+	}
+
 	/// <summary>
 	/// Filled once in AddVideoType. Outer key is the channel name, inner key is "Channel.Column".
 	/// </summary>
@@ -98,6 +109,7 @@ public class Data
 		Tour_Scenery_data, Tour_Humanity_data, Tour_Quwan_data, Tour_Life_data, Tour_Recommand_data, Tour_Food_data,
 		Sports_Billiards_data, Sports_Dance_data, Sports_Boxing_data, Sports_GameCompetition_data, Sports_SportsEntertainment_data, Sports_Football_data,
 		Sports_Basketball_data, Sports_Golf_data, Sports_Finishing_data, Sports_Competition_data, Sports_Highlights_data, Sports_LimitSports_data, Sports_Recommand_data;
+	private VideoData Live_CCTV_data, Live_Professional_data, Live_Local_data, Live_Satellite_data, Live_Minority_data;
 
 	/// <summary>
 	/// Maps "Channel.Column" to that column's tab index within the channel.
@@ -291,6 +303,13 @@ public class Data
 		AddVideoTypeConvertDic("体育.精彩集锦", VideoType.Sports.ToString() + "." + Sports.Highlights.ToString());
 		AddVideoTypeConvertDic("体育.极限运动", VideoType.Sports.ToString() + "." + Sports.LimitSports.ToString());
 		AddVideoTypeConvertDic("体育.推荐", VideoType.Sports.ToString() + "." + Sports.Recommand.ToString());
+
+		AddVideoTypeConvertDic("直播", VideoType.Live.ToString());
+		AddVideoTypeConvertDic("直播.央视频道", VideoType.Live.ToString() + "." + Live.CCTV.ToString());
+		AddVideoTypeConvertDic("直播.专业频道", VideoType.Live.ToString() + "." + Live.Professional.ToString());
+		AddVideoTypeConvertDic("直播.本地频道", VideoType.Live.ToString() + "." + Live.Local.ToString());
+		AddVideoTypeConvertDic("直播.卫视频道", VideoType.Live.ToString() + "." + Live.Satellite.ToString());
+		AddVideoTypeConvertDic("直播.民语频道", VideoType.Live.ToString() + "." + Live.Minority.ToString());
 	}
 
 
@@ -491,6 +510,27 @@ public class Data
 		Sports_Recommand_data.videoSourceType = new List<int>();
 		Sports_Recommand_data.videoInfo = new List<VideoInfo>();
 
+		//直播
+		Live_CCTV_data.videoScreenShootURL = new List<string>();
+		Live_CCTV_data.videoSourceType = new List<int>();
+		Live_CCTV_data.videoInfo = new List<VideoInfo>();
+
+		Live_Professional_data.videoScreenShootURL = new List<string>();
+		Live_Professional_data.videoSourceType = new List<int>();
+		Live_Professional_data.videoInfo = new List<VideoInfo>();
+
+		Live_Local_data.videoScreenShootURL = new List<string>();
+		Live_Local_data.videoSourceType = new List<int>();
+		Live_Local_data.videoInfo = new List<VideoInfo>();
+
+		Live_Satellite_data.videoScreenShootURL = new List<string>();
+		Live_Satellite_data.videoSourceType = new List<int>();
+		Live_Satellite_data.videoInfo = new List<VideoInfo>();
+
+		Live_Minority_data.videoScreenShootURL = new List<string>();
+		Live_Minority_data.videoSourceType = new List<int>();
+		Live_Minority_data.videoInfo = new List<VideoInfo>();
+
 		// Outer key is the channel name, for example "Cinema". Inner key is "Channel.Column", for
 		// example "Cinema.Fiction". These match the values in VideoTypeConvertDic, so a translated
 		// label can be used directly as a key.
@@ -570,6 +610,16 @@ public class Data
 						{ VideoType.Sports.ToString() + "." + Sports.Highlights.ToString(),Sports_Highlights_data },
 						{ VideoType.Sports.ToString() + "." + Sports.LimitSports.ToString(),Sports_LimitSports_data },
 						{ VideoType.Sports.ToString() + "." + Sports.Recommand.ToString(),Sports_Recommand_data }
+					}
+				},
+				{
+					VideoType.Live.ToString(), new Dictionary<string, VideoData>()
+					{
+						{ VideoType.Live.ToString() + "." + Live.CCTV.ToString(),Live_CCTV_data },
+						{ VideoType.Live.ToString() + "." + Live.Professional.ToString(),Live_Professional_data },
+						{ VideoType.Live.ToString() + "." + Live.Local.ToString(),Live_Local_data },
+						{ VideoType.Live.ToString() + "." + Live.Satellite.ToString(),Live_Satellite_data },
+						{ VideoType.Live.ToString() + "." + Live.Minority.ToString(),Live_Minority_data }
 					}
 				},
 

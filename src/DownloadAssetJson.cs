@@ -145,6 +145,14 @@ public class DownloadAssetJson : MonoBehaviour
             Debug.Log("json" + www.text);
             FindChlidColumnContent findContent = new FindChlidColumnContent();
             findContent = JsonMapper.ToObject<FindChlidColumnContent>(data);
+            // Every response counts once, matched against the number of distinct categories; the
+            // flag is read in Update, after this response has been stored below.
+            downloadAssetsCount++;
+            Debug.Log("downloadAssetsCount:" + downloadAssetsCount);
+            if (downloadAssetsCount >= currentDownloadClassifyIdList.Count)
+            {
+                isDwonloadAssetsFinished = true;
+            }
             // Category names are stored as "column.category"; only names found in
             // VideoTypeConvertDic are filled, but unknown ones still count towards completion.
             if (Data.Instace.VideoTypeConvertDic.ContainsKey(classifyIdDic[classifyId]))
@@ -152,8 +160,7 @@ public class DownloadAssetJson : MonoBehaviour
                 string type = Data.Instace.VideoTypeConvertDic[currentColumnName];
                 string subType = Data.Instace.VideoTypeConvertDic[classifyIdDic[classifyId]];
                 // Two category ids can map to the same subType; the second response is skipped so
-                // the entries are not added twice. The yield break here also skips the counter, so
-                // the finished flag is not raised.
+                // the entries are not added twice. It has been counted above.
                 if (downloadedClassidyRecord.Contains(subType))
                 {
                     yield break;
@@ -192,14 +199,6 @@ public class DownloadAssetJson : MonoBehaviour
 
                 }
 
-            }
-            // Each response that reaches here counts once, matched against the number of distinct
-            // categories.
-            downloadAssetsCount++;
-            Debug.Log("downloadAssetsCount:" + downloadAssetsCount);
-            if (downloadAssetsCount >= currentDownloadClassifyIdList.Count)
-            {
-                isDwonloadAssetsFinished = true;
             }
         }
     }

@@ -98,9 +98,8 @@ public class DownloadSeries : MonoBehaviour
         }
         for (int i = startPosterIndex; i <= lastPosterIndex; i++)
         {
-            // The global series index i is passed as the slot, so only the first page (indices
-            // 0..3) fits the four-slot list.
-            StartCoroutine(DownloadSeriesPosterTexture(posterCount, i, list.singleSeriesList[i].seriesPosterUrl));
+            // The slot on the page is passed, so page 2's series 4..7 fill slots 0..3.
+            StartCoroutine(DownloadSeriesPosterTexture(posterCount, i - startPosterIndex, list.singleSeriesList[i].seriesPosterUrl));
         }
     }
     /// <summary>
@@ -130,7 +129,7 @@ public class DownloadSeries : MonoBehaviour
         }
         for (int i = startPosterIndex; i <= lastPosterIndex; i++)
         {
-            StartCoroutine(UpdataSeriesPosterTexture(posterCount, i, list.singleSeriesList[i].seriesPosterUrl));
+            StartCoroutine(UpdataSeriesPosterTexture(posterCount, i - startPosterIndex, list.singleSeriesList[i].seriesPosterUrl));
         }
     }
     /// <summary>

@@ -122,6 +122,8 @@ public class FullScreenVideoPlay : MonoBehaviour, IPointerEnterHandler, IPointer
         if (_mediaPlayer)
         {
             _mediaPlayer.Events.AddListener(OnVideoEvent);
+            // Opens the address that the play button or the host stored before loading this scene.
+            OnOpenVideoFile();
             if (_volumeSlider)
             {
                 float volume = _mediaPlayer.Control.GetVolume();
@@ -210,9 +212,9 @@ public class FullScreenVideoPlay : MonoBehaviour, IPointerEnterHandler, IPointer
     private void CalculateTime()
     {
         int seconds = (Mathf.RoundToInt(_mediaPlayer.Info.GetDurationMs() / 1000f));
-        // The integer cast truncates minutes while the seconds below are rounded, so a 119700 ms
-        // video shows "1:0" rather than "2:0".
-        int minutes = (int)_mediaPlayer.Info.GetDurationMs() / 1000 / 60;
+        // Minutes come from the same rounded total as the seconds below, so a 119700 ms video
+        // shows "2:0".
+        int minutes = seconds / 60;
         int remainingSeconds = (Mathf.RoundToInt(_mediaPlayer.Info.GetDurationMs() / 1000f) % 60);
 
         _videoTotalTime.text = minutes.ToString() + ":" + remainingSeconds.ToString();

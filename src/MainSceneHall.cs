@@ -80,8 +80,7 @@ public class MainSceneHall : MonoBehaviour,IPointerEnterHandler,IPointerExitHand
     /// </summary>
     private void SelectedColumnClickEvent()
     {
-        // "News" opens the sports column and "Entertainment" opens the shows column. These
-        // host-side names differ from the object names.
+        // VideoPlayCloumnType holds the VideoType name that the play button stored.
         switch (UIStateCenter.Instance.VideoPlayCloumnType)
         {
             case "Vip":
@@ -93,13 +92,13 @@ public class MainSceneHall : MonoBehaviour,IPointerEnterHandler,IPointerExitHand
             case "Beauty":
                 BeautyColumnClickEvent();
                 break;
-            case "Entertainment":
+            case "Shows":
                 ShowsColumnClickEvent();
                 break;
             case "Tour":
                 TourColumnClickEvent();
                 break;
-            case "News":
+            case "Sports":
                 SportsColumnClickEvent();
                 break;
         }

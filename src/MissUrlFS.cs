@@ -7,7 +7,7 @@ public class MissUrlFS : MonoBehaviour {
 	void Awake () {
 		// Chooses between showing the missing-URL notice and hiding it, based on shared state set
 		// before the scene loads.
-		if(UIStateCenter.Instance.IsFullSceneVideoNull)
+		if(UIStateCenter.Instance.IsVideoNull)
 		{
 			MissFullSceneUrl.SetActive(true);
 		} else {

@@ -240,7 +240,7 @@ public class SeriesScreenVideoPlay : MonoBehaviour , IPointerExitHandler,IPointe
             if (Timer >= 3f)
             {
                 Timer = 0f;
-                HideCanvas();
+                StartCoroutine(HideCanvas());
             }
         }
         if (isSelected)
@@ -261,10 +261,10 @@ public class SeriesScreenVideoPlay : MonoBehaviour , IPointerExitHandler,IPointe
     }
     private void CalculateTime()
     {
-        // Seconds and minutes are both rounded. For example, 130,000 ms gives 130 s and 2 minutes,
-        // so the label reads "2:10".
+        // Minutes and seconds come from the rounded total. For example, 130,000 ms gives 130 s and
+        // 2 minutes, so the label reads "2:10".
         int totalSeconds = (Mathf.RoundToInt(_mediaPlayer.Info.GetDurationMs() / 1000f));
-        int totalMinutes = (Mathf.RoundToInt(_mediaPlayer.Info.GetDurationMs() / 1000f / 60));
+        int totalMinutes = totalSeconds / 60;
         int totalSeconds_Reminder = totalSeconds - 60 * totalMinutes;
         _videoTotalTime.text = totalMinutes.ToString() + ":" + totalSeconds_Reminder.ToString();
     }

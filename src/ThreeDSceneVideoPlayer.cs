@@ -96,6 +96,8 @@ public class ThreeDSceneVideoPlayer : MonoBehaviour, IPointerEnterHandler, IPoin
         if (_mediaPlayer)
         {
             _mediaPlayer.Events.AddListener(OnVideoEvent);//视频Error，Ready等事件的监听者
+            // Opens the address that the play button or the host stored before loading this scene.
+            OnOpenVideoFile();
             if (_volumeSlider)
             {
                 float audioVolume = _mediaPlayer.Control.GetVolume();
@@ -169,9 +171,9 @@ public class ThreeDSceneVideoPlayer : MonoBehaviour, IPointerEnterHandler, IPoin
     }
     private void CalculateTime()
     {
-        // Minutes are truncated from the raw duration while seconds come from the rounded total.
+        // Minutes and seconds both come from the rounded total.
         int totalSeconds = Mathf.RoundToInt(_mediaPlayer.Info.GetDurationMs() / 1000.0f);
-        int min = (int)(_mediaPlayer.Info.GetDurationMs() / 1000 / 60);
+        int min = totalSeconds / 60;
         int second = totalSeconds % 60;
         _videoTotalTime.text = min.ToString() + ":" + second.ToString();
     }

@@ -133,6 +133,8 @@ public class TwoDScreenVideoPlayNew : MonoBehaviour, IPointerEnterHandler, IPoin
 		if (_mediaPlayer)
 		{ 
 			_mediaPlayer.Events.AddListener(OnVideoEvent);
+			// Opens the address that the play button or the host stored before loading this scene.
+			OnOpenVideoFile();
 			if (_volumeSlider)
 			{
 				float volume = _mediaPlayer.Control.GetVolume();
@@ -223,10 +225,9 @@ public class TwoDScreenVideoPlayNew : MonoBehaviour, IPointerEnterHandler, IPoin
 
 	void CalculateTime()
 	{
-		// Minutes truncate the raw milliseconds while seconds come from the rounded total, so
-		// 125,000 ms shows "2:5".
+		// Minutes and seconds both come from the rounded total, so 125,000 ms shows "2:5".
 		int time = Mathf.RoundToInt(_mediaPlayer.Info.GetDurationMs() / 1000.0f);
-		int minute = (int)_mediaPlayer.Info.GetDurationMs() / 1000 / 60;
+		int minute = time / 60;
 		int second = time % 60;
 		_videoTotalTime.text = minute.ToString() + ":" + second.ToString();
 	}

@@ -63,6 +63,15 @@ namespace UnityStandIn
             Assets[path] = asset;
         }
 
+        /// <summary>Loads a scene's root objects as Unity does: all of them become active, then Awake runs.</summary>
+        public static void Load(params GameObject[] roots)
+        {
+            building = true;
+            foreach (var root in roots) root.SetActive(true);
+            building = false;
+            foreach (var root in roots) Wake(root);
+        }
+
         /// <summary>Holds a key down for the next frame.</summary>
         public static void Press(KeyCode key) { KeysDown.Add(key); }
 
@@ -107,7 +116,7 @@ namespace UnityStandIn
             for (double end = Now + seconds; Now < end;)
             {
                 if (done()) return true;
-                if (WWW.Pending > 0) Thread.Sleep(2);
+                if (WWW.Pending > 0) Thread.Sleep(5);
                 Frame(deltaTime);
             }
             return done();
