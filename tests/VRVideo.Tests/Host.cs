@@ -131,6 +131,13 @@ public static class Host
         pointer.position = new Vector2(x, y);
         if (looked == null) looked = null;
         if (target == looked) return;
+        if (target != null)
+        {
+            // The gaze ray only hits what is shown and takes it: an active object whose collider is on.
+            Assert.True(target.activeInHierarchy, target.name + " is hidden");
+            Assert.True(target.GetComponents<Collider>().All(c => c.enabled), target.name + "'s collider is off");
+            Assert.True(target.GetComponents<Graphic>().All(g => g.raycastTarget), target.name + " takes no raycast");
+        }
         var shared = looked == null || target == null ? null
             : Chain(looked).FirstOrDefault(a => Chain(target).Contains(a));
         foreach (var go in Chain(looked).TakeWhile(g => g != shared))
