@@ -750,6 +750,7 @@ public class SeriesScreenVideoPlay : MonoBehaviour , IPointerExitHandler,IPointe
         string[] uiName = eventData.pointerEnter.ToString().Split(' ');
         _currentSelectedUiName = uiName[0];
         Debug.Log(uiName[0]);
+        isSelected = true;
 
         if (UIStateCenter.Instance.uiStateDic.ContainsKey(uiName[0]))
         {
@@ -772,6 +773,7 @@ public class SeriesScreenVideoPlay : MonoBehaviour , IPointerExitHandler,IPointe
 
         // Clearing the name stops Update from filling any ring until the next enter.
         _currentSelectedUiName = string.Empty;
+        isSelected = false;
         if (UIStateCenter.Instance.uiStateDic.ContainsKey(uiName[0]))
         {
             UIStateCenter.Instance.uiStateDic[uiName[0]] = false;
