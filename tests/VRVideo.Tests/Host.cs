@@ -28,7 +28,7 @@ public abstract class HostTest : IDisposable
 
     public void Dispose()
     {
-        Assert.Empty(Engine.Errors.Select(e => e.ToString()));
+        Assert.True(Engine.Errors.Count == 0, "the scripts threw: " + string.Join("\n", Engine.Errors.Take(2)));
     }
 }
 
@@ -372,12 +372,15 @@ public static class Host
         return PlayerScene("2DVideo/Plane", typeof(SeriesScreenVideoPlay), typeof(SeriesScreenVideoControl), "ConfigueBtn", "ReturnBtn", durationMs);
     }
 
-    /// <summary>Stores a series as whoever opens TVScene would: episodes with a screenshot and three qualities.</summary>
+    /// <summary>
+    /// Stores a series as whoever opens TVScene would: episodes with three qualities and a
+    /// screenshot whose width is 150 plus the episode's number.
+    /// </summary>
     public static List<Data.SeriesVideoInfo> StoreSeries(string name, int episodes)
     {
         var list = Enumerable.Range(1, episodes).Select(i => new Data.SeriesVideoInfo
         {
-            videoScreenShootURL = "http://images.contentapi.example/series/ep" + i + ".jpg?imageView2/w/150/h/250",
+            videoScreenShootURL = "http://images.contentapi.example/series/ep" + i + ".jpg?imageView2/w/" + (150 + i) + "/h/250",
             videoUrl = new Data.VideoInfo
             {
                 biaoQing = "http://vod.contentapi.example/series/" + i + "/sd.mp4",
