@@ -1,6 +1,5 @@
 // Stand-in for UnityEngine.UI (Image, Text, Button, Slider) and RectTransformUtility. Nothing is
 // drawn; the components hold the values that the scripts set and read.
-using UnityEngine.EventSystems;
 
 namespace UnityEngine.UI
 {
@@ -65,43 +64,5 @@ namespace UnityEngine
             var r = rect.rect;
             return local.x >= r.x && local.x <= r.x + r.width && local.y >= r.y && local.y <= r.y + r.height;
         }
-    }
-}
-
-namespace UnityEngine.EventSystems
-{
-    // Stand-in for the event system's pointer data; the host's part fills it as the gaze pointer would.
-    public class PointerEventData
-    {
-        public GameObject pointerEnter;
-        public Vector2 position;
-        public Camera enterEventCamera;
-        public Camera pressEventCamera;
-    }
-
-    public interface IEventSystemHandler { }
-
-    public interface IPointerEnterHandler : IEventSystemHandler
-    {
-        void OnPointerEnter(PointerEventData eventData);
-    }
-
-    public interface IPointerExitHandler : IEventSystemHandler
-    {
-        void OnPointerExit(PointerEventData eventData);
-    }
-}
-
-namespace UnityEngine.Events
-{
-    public delegate void UnityAction<T0, T1, T2>(T0 arg0, T1 arg1, T2 arg2);
-
-    public class UnityEvent<T0, T1, T2>
-    {
-        UnityAction<T0, T1, T2> listeners;
-
-        public void AddListener(UnityAction<T0, T1, T2> call) { listeners += call; }
-
-        public void Invoke(T0 arg0, T1 arg1, T2 arg2) { if (listeners != null) listeners(arg0, arg1, arg2); }
     }
 }
