@@ -91,7 +91,7 @@ namespace RenderHeads.Media.AVProVideo
             public bool IsPaused() { return paused; }
             public float GetVolume() { return volume; }
             public void SetVolume(float volume) { this.volume = volume; }
-            public void Seek(float timeMs) { if (open) this.timeMs = Mathf.Clamp01(timeMs / player.DurationMs) * player.DurationMs; }
+            public void Seek(float timeMs) { if (open && player.DurationMs > 0f) this.timeMs = Mathf.Clamp01(timeMs / player.DurationMs) * player.DurationMs; }
             public float GetCurrentTimeMs() { return timeMs; }
             public float GetDurationMs() { return open ? player.DurationMs : 0f; }
         }
