@@ -328,7 +328,7 @@ namespace UnityStandIn
             {
                 foreach (var f in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
-                    if (script && !f.IsPublic && f.GetCustomAttribute<SerializeField>() == null && type != typeof(Behaviour)) continue;
+                    if (script && !f.IsPublic && f.GetCustomAttribute<SerializeField>() == null) continue;
                     var value = f.GetValue(from);
                     Object mapped;
                     if (value is Object o && map.TryGetValue(o, out mapped)) value = mapped;

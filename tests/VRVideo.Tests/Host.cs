@@ -129,7 +129,7 @@ public static class Host
     public static void Look(GameObject target, float x = 0f, float y = 0f)
     {
         pointer.position = new Vector2(x, y);
-        if (looked == null) looked = null;
+        if (looked == null) looked = null;  // a destroyed object counts as nothing looked at
         if (target == looked) return;
         if (target != null)
         {
@@ -323,34 +323,30 @@ public static class Host
     public static Player TwoDScene(float durationMs = 120000f)
     {
         var p = PlayerScene("2DVideo/Plane", typeof(TwoDScreenVideoPlayNew), typeof(TwoDScreenVideoControl), "ConfigueBtn", "ReturnBtn", durationMs);
-        var missUrl = Obj("MissUrl", null, typeof(TwoDSceneMissUrl));
-        missUrl.GetComponent<TwoDSceneMissUrl>().WaitOrNull = p.Placeholder;
-        var changeBg = Obj("ChangeBg", null, typeof(TwoDSceneChangeBg));
-        Set(changeBg.GetComponent<TwoDSceneChangeBg>(), "m_Bg", p.Backdrop);
-        p.ChangeBgButton = Obj("ChangeTwoDBgBtn", changeBg);
         p.Backdrop.AddComponent<ChangeTwoDBg>();
-        var reset = Obj("Reset", null, typeof(ResetControl));
-        reset.GetComponent<ResetControl>().Root = p.Root;
-        reset.GetComponent<ResetControl>()._Distance = 2f;
-        p.ResetButton = Obj("ResetButton", reset);
-        Engine.Load(missUrl, changeBg, reset);
-        return p;
+        return PlaceholderBackdropAndReset(p, typeof(TwoDSceneMissUrl), typeof(TwoDSceneChangeBg), "ChangeTwoDBgBtn", typeof(ResetControl), "ResetButton");
     }
 
     /// <summary>Video3DScene.</summary>
     public static Player ThreeDScene(float durationMs = 120000f)
     {
         var p = PlayerScene("3DVideo/Plane", typeof(ThreeDSceneVideoPlayer), typeof(ThreeDSceneVideoControl), "ConfigueBtn3D", "ReturnBtn3D", durationMs);
-        var missUrl = Obj("MissUrl", null, typeof(ThreeDSceneMissUrl));
-        missUrl.GetComponent<ThreeDSceneMissUrl>().WaitOrNull = p.Placeholder;
-        var changeBg = Obj("ChangeBg", null, typeof(ThreeDChangeBg));
-        Set(changeBg.GetComponent<ThreeDChangeBg>(), "m_Bg", p.Backdrop);
-        p.ChangeBgButton = Obj("ChangeThreeDBgBtn", changeBg);
-        var reset = Obj("Reset", null, typeof(ResetControlThreeD));
-        reset.GetComponent<ResetControlThreeD>().Root = p.Root;
-        reset.GetComponent<ResetControlThreeD>()._Distance = 2f;
-        p.ResetButton = Obj("ResetBtnThreeD", reset);
-        Engine.Load(missUrl, changeBg, reset);
+        return PlaceholderBackdropAndReset(p, typeof(ThreeDSceneMissUrl), typeof(ThreeDChangeBg), "ChangeThreeDBgBtn", typeof(ResetControlThreeD), "ResetBtnThreeD");
+    }
+
+    /// <summary>The 2D and 3D scenes' placeholder, background button and reset button, each with its scene's own script.</summary>
+    static Player PlaceholderBackdropAndReset(Player p, Type missUrl, Type changeBg, string changeBgButton, Type reset, string resetButton)
+    {
+        var missUrlObj = Obj("MissUrl", null, missUrl);
+        Set(Script(missUrlObj, missUrl), "WaitOrNull", p.Placeholder);
+        var changeBgObj = Obj("ChangeBg", null, changeBg);
+        Set(Script(changeBgObj, changeBg), "m_Bg", p.Backdrop);
+        p.ChangeBgButton = Obj(changeBgButton, changeBgObj);
+        var resetObj = Obj("Reset", null, reset);
+        Set(Script(resetObj, reset), "Root", p.Root);
+        Set(Script(resetObj, reset), "_Distance", 2f);
+        p.ResetButton = Obj(resetButton, resetObj);
+        Engine.Load(missUrlObj, changeBgObj, resetObj);
         return p;
     }
 
