@@ -554,8 +554,8 @@ public class SeriesScreenVideoPlay : MonoBehaviour , IPointerExitHandler,IPointe
     }
 
     /// <summary>
-    /// Labels sit 55 units apart along x, starting at 205. For example, episode 4 (i = 3) starts at
-    /// 370.
+    /// Labels sit 55 units apart along x, with the stored CurrentSeriesIndex at 205. For example,
+    /// from episode 1, episode 4 (i = 3) starts at 370.
     /// </summary>
     private void LoadSeriesIndexPrefab(int count)
     {
@@ -566,7 +566,7 @@ public class SeriesScreenVideoPlay : MonoBehaviour , IPointerExitHandler,IPointe
             var instancedObj = Instantiate(obj);
             // The label is placed after parenting, so the positions are local to the grid.
             instancedObj.transform.parent = _selectionGrid.transform;
-            instancedObj.transform.localPosition = new Vector3(205+55 * i, -150f, 0f);
+            instancedObj.transform.localPosition = new Vector3(205+55 * (i - UIStateCenter.Instance.CurrentSeriesIndex), -150f, 0f);
             instancedObj.transform.localScale = new Vector3(1f, 1f, 1f);
             instancedObj.transform.localRotation = Quaternion.identity;
             // Every label starts without raycasts. OpenSeriesTextRayCast then enables only the one
@@ -596,7 +596,7 @@ public class SeriesScreenVideoPlay : MonoBehaviour , IPointerExitHandler,IPointe
         }
     }
     /// <summary>
-    /// Shifts every label left by one slot. From the start, three presses bring episode 4 from 370
+    /// Shifts every label left by one slot. From episode 1, three presses bring episode 4 from 370
     /// to 205. Nothing moves when the last episode is centred.
     /// </summary>
     private void OnSeriesRightBtn()

@@ -190,11 +190,11 @@ public class PlayerTests : HostTest
         Assert.Equal("2:0", full.Label("VideoTotalTime").text);
     }
 
-    static Player OpenSeries(int episodes, float durationMs = 170000f)
+    static Player OpenSeries(int episodes, int index = 0, float durationMs = 170000f)
     {
         StoreSeries("Drama", episodes);
-        UIStateCenter.Instance.CurrentSeriesIndex = 0;
-        UIStateCenter.Instance.PlayVideoUrl = Data.Instace.SeriesVideoInfoDic["Drama"][0].videoUrl.gaoQing;
+        UIStateCenter.Instance.CurrentSeriesIndex = index;
+        UIStateCenter.Instance.PlayVideoUrl = Data.Instace.SeriesVideoInfoDic["Drama"][index].videoUrl.gaoQing;
         var p = SeriesScene(durationMs);
         Run(0.1f);
         return p;
@@ -207,18 +207,19 @@ public class PlayerTests : HostTest
     }
 
     [Fact]
-    public void SeriesPlayerListsTheEpisodesAndPlaysTheCentredOne()
+    public void SeriesPlayerListsTheEpisodesAndPlaysTheStoredOneCentred()
     {
-        var p = OpenSeries(3);
-        Assert.Equal(new[] { "1", "2", "3" }, Enumerable.Range(0, 3).Select(i => p.SelectionGrid.transform.GetChild(i).GetComponent<Text>().text));
-        Assert.Equal(new[] { "1" }, Centred(p));
-        Assert.Equal("http://vod.contentapi.example/series/1/hd.mp4", p.Media.m_VideoPath);
+        var p = OpenSeries(4, 2);
+        Assert.Equal(new[] { "1", "2", "3", "4" }, Enumerable.Range(0, 4).Select(i => p.SelectionGrid.transform.GetChild(i).GetComponent<Text>().text));
+        Assert.Equal(new[] { "3" }, Centred(p));
+        Assert.Equal(2, UIStateCenter.Instance.CurrentSeriesIndex);
+        Assert.Equal("http://vod.contentapi.example/series/3/hd.mp4", p.Media.m_VideoPath);
         Assert.True(p.Media.Control.IsPlaying());
         Assert.Equal("2:50", p.Label("VideoTotalTime").text);
 
         Gaze(p.Button("SelectionBtn"));
         var scroll = p.Button("SelectionScrollView").transform;
-        Gaze(scroll.FindChild("RightBtn").gameObject);
+        Gaze(scroll.FindChild("LeftBtn").gameObject);
         Assert.Equal(new[] { "2" }, Centred(p));
         Assert.Equal(1, UIStateCenter.Instance.CurrentSeriesIndex);
         Assert.Equal("http://vod.contentapi.example/series/2/hd.mp4", p.Media.m_VideoPath);
