@@ -190,12 +190,12 @@ public class PlayerTests : HostTest
         Assert.Equal("2:0", full.Label("VideoTotalTime").text);
     }
 
-    static Player OpenSeries(int episodes, int index = 0, float durationMs = 170000f)
+    static Player OpenSeries(int episodes, int index = 0)
     {
         StoreSeries("Drama", episodes);
         UIStateCenter.Instance.CurrentSeriesIndex = index;
         UIStateCenter.Instance.PlayVideoUrl = Data.Instace.SeriesVideoInfoDic["Drama"][index].videoUrl.gaoQing;
-        var p = SeriesScene(durationMs);
+        var p = SeriesScene(170000f);
         Run(0.1f);
         return p;
     }
