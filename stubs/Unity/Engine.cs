@@ -33,6 +33,9 @@ namespace UnityStandIn
         /// <summary>What Application.platform answers; not Android unless the host says so.</summary>
         public static RuntimePlatform Platform = RuntimePlatform.LinuxPlayer;
 
+        /// <summary>The device has no network: every web request fails at once, as WWW does without a connection.</summary>
+        public static bool Offline;
+
         /// <summary>Each Call made on the Android host's current activity: the method, then its arguments.</summary>
         public static readonly List<string[]> AndroidCalls = new List<string[]>();
 
@@ -50,7 +53,7 @@ namespace UnityStandIn
             foreach (var go in Objects) { go.destroyed = true; foreach (var c in go.components) c.destroyed = true; }
             Objects.Clear(); Assets.Clear(); KeysDown.Clear(); routines.Clear(); tweens.Clear(); toDestroy.Clear();
             AndroidCalls.Clear(); Errors.Clear();
-            sceneToLoad = null; ActiveScene = string.Empty; Platform = RuntimePlatform.LinuxPlayer;
+            sceneToLoad = null; ActiveScene = string.Empty; Platform = RuntimePlatform.LinuxPlayer; Offline = false;
             Now = 0; DeltaTime = 0; frame = 0;
             PersistentDataPath = Path.Combine(Path.GetTempPath(), "vrvideo-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(PersistentDataPath);

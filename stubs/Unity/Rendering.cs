@@ -30,6 +30,9 @@ namespace UnityEngine
 
         public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot)
         {
+            // As Unity: a rect that reaches past the texture gives no sprite.
+            if (texture != null && (rect.x + rect.width > texture.width || rect.y + rect.height > texture.height))
+                throw new System.ArgumentException("Could not create sprite from a " + texture.width + "x" + texture.height + " texture.");
             return new Sprite { texture = texture, rect = rect, name = texture == null ? "" : texture.name };
         }
     }

@@ -1,5 +1,6 @@
 // Stand-in for Unity's WWW: real HTTP with HttpClient, which takes the standard http_proxy
-// setting. LoadImageIntoTexture reads the image's size from its PNG or JPEG header.
+// setting. LoadImageIntoTexture reads the image's size from its PNG or JPEG header. While Engine.Offline
+// is set, every request fails at once, as on a device without network.
 using System;
 using System.Collections.Generic;
 using System.Net.Http;
@@ -48,6 +49,7 @@ namespace UnityEngine
         {
             try
             {
+                if (UnityStandIn.Engine.Offline) throw new HttpRequestException("Cannot connect to destination host");
                 using (var response = await client.SendAsync(request).ConfigureAwait(false))
                 {
                     _bytes = await response.Content.ReadAsByteArrayAsync().ConfigureAwait(false);
