@@ -96,7 +96,7 @@ public class DownloadAssetJson : MonoBehaviour
         WWW www = new WWW(ClassifysUrl, bs, headers);
 
         yield return www;
-        if (www.isDone)
+        if (string.IsNullOrEmpty(www.error))
         {
             string data = www.text;
             findClassify = new FindNewClassify();
@@ -115,9 +115,13 @@ public class DownloadAssetJson : MonoBehaviour
                 }
 
             }
-            // If the response lists no categories, no request starts and the finished flag is
-            // never raised.
+            // If the response lists no categories, no request starts, so the finished flag is
+            // raised at once.
             isDownloadAssets = true;
+            if (currentDownloadClassifyIdList.Count == 0)
+            {
+                isDwonloadAssetsFinished = true;
+            }
         }
     }
 
@@ -139,7 +143,7 @@ public class DownloadAssetJson : MonoBehaviour
         WWW www = new WWW(ContentUrl, bs, headers);
 
         yield return www;
-        if (www.isDone)
+        if (string.IsNullOrEmpty(www.error))
         {
             string data = www.text;
             Debug.Log("json" + www.text);

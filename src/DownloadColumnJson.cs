@@ -102,7 +102,7 @@ public class DownloadColumnJson : MonoBehaviour
         WWW www = new WWW(ColumnsUrl, bs, headers);
 
         yield return www;
-        if (www.isDone)
+        if (string.IsNullOrEmpty(www.error))
         {
             string data = www.text;
             Debug.Log("json" + data);
@@ -122,9 +122,9 @@ public class DownloadColumnJson : MonoBehaviour
                 UIStateCenter.Instance.ColumnIdDic.Add(column.id, column.name);
                 currentDownloadRecommandIdList.Add(column.id);
             }
-            // With an empty column list no request starts, the counter never reaches its target,
-            // and no scene is loaded.
+            // With an empty column list no request starts, so there is nothing to wait for.
             isBeginDownloadRecommand = true;
+            isDownloadRecommandFinished = currentDownloadRecommandIdList.Count == 0;
         }
         else
         {
@@ -151,7 +151,7 @@ public class DownloadColumnJson : MonoBehaviour
         WWW www = new WWW(RecommandAssetsUrl, bs, headers);
 
         yield return www;
-        if (www.isDone)
+        if (string.IsNullOrEmpty(www.error))
         {
             string data = www.text;
             Debug.Log("json" + www.text);
@@ -167,9 +167,8 @@ public class DownloadColumnJson : MonoBehaviour
                 {
                     int srcType = findContent.rows.data.contents[i].srcType;
                     Data.Instace.VideoTypeDic[type][subType].videoSourceType.Add(srcType);
-                    // Unlike the category loader, a null image link still gets the resize suffix
-                    // added.
-                    if (findContent.rows.data.contents[i].videos.Count > 0)
+                    // As in the category loader, an item without an image link gets an empty link.
+                    if (findContent.rows.data.contents[i].videos.Count > 0 && findContent.rows.data.contents[i].lengthImg != null)
                     {
                         Data.Instace.VideoTypeDic[type][subType].videoScreenShootURL.Add(findContent.rows.data.contents[i].lengthImg + "?imageView2/w/300/h/400");
                     }

@@ -136,10 +136,10 @@ public class DownloadManager : MonoBehaviour
     private void InitTextureList_one()
     {
         Texture temp = (Texture)Resources.Load("UI/TitleTexture/Default") as Texture;
+        // The list is emptied first, so it holds just the four defaults whatever it held before.
+        TextureList_one.Clear();
         for (int i = 0; i < 4; i++)
         {
-            // Insert puts the defaults in front of anything already in the list, so the list grows
-            // unless it was cleared first.
             TextureList_one.Insert(i, temp);
         }
     }
@@ -147,6 +147,7 @@ public class DownloadManager : MonoBehaviour
     private void InitTextureList_two()
     {
         Texture temp = (Texture)Resources.Load("UI/TitleTexture/Default") as Texture;
+        TextureList_two.Clear();
         for (int i = 0; i < 4; i++)
         {
             TextureList_two.Insert(i, temp);
@@ -169,6 +170,7 @@ public class DownloadManager : MonoBehaviour
         DownloadTaskList.Clear();
         DownloadTaskListType.Clear();
         TextureResourceDic.Clear();
+        DownloadTextureininshed = false;
         // Four thumbnails are expected per video type.
         MaxTextureCount = videoDic.Count * 4;
 
@@ -198,7 +200,8 @@ public class DownloadManager : MonoBehaviour
     private void StartLoad_one(int index)
     {
         InitTextureList_one();
-        if (index >= DownloadTaskList.Count)
+        // Queue one covers the types before loadGroup_1 only.
+        if (index >= loadGroup_1)
         {
             return;
         }
@@ -261,6 +264,8 @@ public class DownloadManager : MonoBehaviour
         InitTextureList_two();
         UpdateSeriesSpriteList.Clear();
         textureLoadCount = 0;
+        UpdateTextureFinished = false;
+        UpdateSeriesSpriteFinished = false;
 
         if (pageIndex < 1 || pageIndex > maxPageCount)
         {
@@ -280,16 +285,8 @@ public class DownloadManager : MonoBehaviour
         int count = 0;
         for (int i = begin; i <= end; i++)
         {
-            // Maps an item to its slot on the page; with 4 per page, item 6 on page 2 gives 6 -
-            // 7/4*4 = 2.
-            if(i>3)
-            {
-                count = i - end / 4 * 4;
-            }
-            else
-            {
-                count = i;
-            }
+            // Maps an item to its slot on the page; with 4 per page, item 6 on page 2 gives 6 - 4 = 2.
+            count = i - begin;
             if (urlArray[i] == string.Empty)
             {
                 urlArray[i] = DefultImageUrl;
@@ -306,28 +303,26 @@ public class DownloadManager : MonoBehaviour
         WWW www = new WWW(textureUrl);
         yield return www;
 
-        if (www.isDone)
+        if (string.IsNullOrEmpty(www.error))
         {
             // The size is only a placeholder; LoadImageIntoTexture resizes the texture to the
             // image.
             Texture2D t = new Texture2D(3, 4, TextureFormat.ARGB32, false);
             www.LoadImageIntoTexture(t);
             TextureList_one[i] = t;
-            loadtexturecCountOne++;
-
-            // A batch ends after four loads or after as many loads as were started, whichever
-            // comes first; a failed request is never counted, so its batch never completes.
-            if (loadtexturecCountOne == 4 || loadtexturecCountOne == maxCount)
-            {
-                currentDownloadFinished_one = true;
-                loadtexturecCountOne = 0;
-            }
-
         }
         else
         {
             Debug.Log("ERROR" + www.error);
             Debug.Log("Url" + textureUrl);
+        }
+        // A failed request keeps the slot's default texture but still counts. A batch ends after
+        // four loads or after as many loads as were started, whichever comes first.
+        loadtexturecCountOne++;
+        if (loadtexturecCountOne == 4 || loadtexturecCountOne == maxCount)
+        {
+            currentDownloadFinished_one = true;
+            loadtexturecCountOne = 0;
         }
 
     }
@@ -337,24 +332,22 @@ public class DownloadManager : MonoBehaviour
         WWW www = new WWW(textureUrl);
         yield return www;
 
-        if (www.isDone)
+        if (string.IsNullOrEmpty(www.error))
         {
             Texture2D t = new Texture2D(3, 4, TextureFormat.ARGB32, false);
             www.LoadImageIntoTexture(t);
             TextureList_two[i] = t;
-            loadtextureCountTwo++;
-
-            if (loadtextureCountTwo == 4 || loadtextureCountTwo == maxCount)
-            {
-                currentDownloadFinished_two = true;
-                loadtextureCountTwo = 0;
-            }
-
         }
         else
         {
             Debug.Log("ERROR" + www.error);
             Debug.Log("Url" + textureUrl);
+        }
+        loadtextureCountTwo++;
+        if (loadtextureCountTwo == 4 || loadtextureCountTwo == maxCount)
+        {
+            currentDownloadFinished_two = true;
+            loadtextureCountTwo = 0;
         }
 
     }
@@ -377,15 +370,22 @@ public class DownloadManager : MonoBehaviour
             www.LoadImageIntoTexture(t);
             if (!isLoadTexture)
             {
-                // The sprite uses a fixed 68 by 78 area starting at the bottom-left of the
-                // texture.
-                UpdateSeriesSpriteList.Add(Sprite.Create(t, new Rect(0, 0, 68, 78), Vector2.zero));
+                // The sprite uses at most a 68 by 78 area starting at the bottom-left of the
+                // texture, and goes into the item's page slot whatever order the loads end in.
+                while (UpdateSeriesSpriteList.Count <= index)
+                {
+                    UpdateSeriesSpriteList.Add(null);
+                }
+                UpdateSeriesSpriteList[index] = Sprite.Create(t, new Rect(0, 0, Mathf.Min(68, t.width), Mathf.Min(78, t.height)), Vector2.zero);
             }
             else
             {
                 // Textures go into queue one's list by page slot, so this must not run while queue
-                // one is filling it.
-                TextureList_one[index] = t;
+                // one is filling it. A failed request keeps the slot's default texture but counts.
+                if (string.IsNullOrEmpty(www.error))
+                {
+                    TextureList_one[index] = t;
+                }
                 textureLoadCount++;
             }
 
@@ -396,7 +396,7 @@ public class DownloadManager : MonoBehaviour
                 Debug.Log("UpdateTextureFinished");
             }
 
-            if (UpdateSeriesSpriteList.Count >= length)
+            if (UpdateSeriesSpriteList.FindAll(s => s != null).Count >= length)
             {
                 UpdateSeriesSpriteFinished = true;
             }

@@ -193,7 +193,11 @@ public class DownloadSeries : MonoBehaviour
             // texture to the downloaded image.
             Texture2D texture = new Texture2D(3, 4, TextureFormat.DXT1, false);
             www.LoadImageIntoTexture(texture);
-            seriesPosterTextureList[index] = texture;
+            // A failed request keeps the slot's default poster but still counts.
+            if (string.IsNullOrEmpty(www.error))
+            {
+                seriesPosterTextureList[index] = texture;
+            }
             seriesTextureLoadCount++;
             // The flag turns true only when as many downloads have finished as were started for
             // this page. It is never cleared here, so callers reset it.
@@ -218,10 +222,14 @@ public class DownloadSeries : MonoBehaviour
         {
             Texture2D texture = new Texture2D(3, 4, TextureFormat.DXT1, false);
             www.LoadImageIntoTexture(texture);
-            seriesPosterTextureList[index] = texture;
-            // The list always holds four entries after initialisation, so this is true whenever
-            // length is 4 or less, even before the other downloads finish.
-            if (seriesPosterTextureList.Count >= length)
+            if (string.IsNullOrEmpty(www.error))
+            {
+                seriesPosterTextureList[index] = texture;
+            }
+            // Counted as in DownloadSeriesPosterTexture, so the flag waits for every poster of the
+            // page.
+            seriesTextureLoadCount++;
+            if (seriesTextureLoadCount == length)
             {
                 UpdateSeriesPosterTextureFinished = true;
             }
@@ -242,10 +250,13 @@ public class DownloadSeries : MonoBehaviour
         {
             Texture2D texture2d = new Texture2D(3, 4, TextureFormat.DXT1, false);
             www.LoadImageIntoTexture(texture2d);
-            // The sprite rect is a fixed 150x250 from the bottom-left corner, so the screenshot
-            // must be at least that size.
-            Sprite sprite = Sprite.Create(texture2d, new Rect(0, 0, 150, 250), Vector2.zero);
-            singleSeriesSpriteList[index] = sprite;
+            // The sprite rect is 150x250 from the bottom-left corner, or less where the screenshot
+            // is smaller. A failed request keeps the slot's default sprite but still counts.
+            if (string.IsNullOrEmpty(www.error))
+            {
+                Sprite sprite = Sprite.Create(texture2d, new Rect(0, 0, Mathf.Min(150, texture2d.width), Mathf.Min(250, texture2d.height)), Vector2.zero);
+                singleSeriesSpriteList[index] = sprite;
+            }
             seriesSpriteLoadCount++;
             // Completion is counted against the number of items on the page, not against the eight
             // slots.

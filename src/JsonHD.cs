@@ -230,7 +230,7 @@ public class JsonHD : MonoBehaviour
     {
         WWW www = new WWW(requestIOSUrl);
         yield return www;
-        if (www.isDone)
+        if (string.IsNullOrEmpty(www.error))
         {
             string text = www.text;
             JsonDateLive data = new JsonDateLive();
@@ -255,7 +255,7 @@ public class JsonHD : MonoBehaviour
         // This key must come from the category list, or the indexer throws KeyNotFoundException.
         WWW www = new WWW(requesturlclassifyDic["央视频道"]);
         yield return www;
-        if (www.isDone)
+        if (string.IsNullOrEmpty(www.error))
         {
             string text = www.text;
             AssestDateLive data = new AssestDateLive();
@@ -334,7 +334,7 @@ public class JsonHD : MonoBehaviour
 
         WWW www = new WWW(requesturlclassifyDic["专业频道"]);
         yield return www;
-        if (www.isDone)
+        if (string.IsNullOrEmpty(www.error))
         {
             string text = www.text;
             AssestDateLive data = new AssestDateLive();
@@ -401,7 +401,7 @@ public class JsonHD : MonoBehaviour
 
         WWW www = new WWW(requesturlclassifyDic["本地频道"]);
         yield return www;
-        if (www.isDone)
+        if (string.IsNullOrEmpty(www.error))
         {
             string text = www.text;
             AssestDateLive data = new AssestDateLive();
@@ -469,7 +469,7 @@ public class JsonHD : MonoBehaviour
 
         WWW www = new WWW(requesturlclassifyDic["卫视频道"]);
         yield return www;
-        if (www.isDone)
+        if (string.IsNullOrEmpty(www.error))
         {
             string text = www.text;
             AssestDateLive data = new AssestDateLive();
@@ -539,7 +539,7 @@ public class JsonHD : MonoBehaviour
 
         WWW www = new WWW(requesturlclassifyDic["民语频道"]);
         yield return www;
-        if (www.isDone)
+        if (string.IsNullOrEmpty(www.error))
         {
             string text = www.text;
             AssestDateLive data = new AssestDateLive();

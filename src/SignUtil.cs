@@ -24,9 +24,8 @@ public  class SignUtil {
 		sb.Append("key=" + secret); //拼接应用密钥
 
 		MD5 md5 = new MD5CryptoServiceProvider();
-		// Encoding.Default depends on the platform, so non-ASCII values may hash differently
-		// between devices.
-		byte[] hash = md5.ComputeHash(Encoding.Default.GetBytes(sb.ToString()));
+		// UTF-8 on every platform, as the request bodies are sent, so non-ASCII values hash alike.
+		byte[] hash = md5.ComputeHash(Encoding.UTF8.GetBytes(sb.ToString()));
 
 		//将二进制形式的数组转换成十六进制字符串
 		StringBuilder sbuilder = new StringBuilder();

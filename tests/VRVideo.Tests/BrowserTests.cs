@@ -73,10 +73,12 @@ public class SeriesBrowserTests : HostTest
     [Fact]
     public void BackOpensTheHallAndTheNightMaterialFollowsTheChoice()
     {
-        StoreSeries("Drama", 2);
+        var episodes = StoreSeries("Drama", 2);
+        episodes[1] = new Data.SeriesVideoInfo { videoScreenShootURL = "http://images.contentapi.example/series/ep2.jpg?imageView2/w/152/h/100", videoUrl = episodes[1].videoUrl };
         UIStateCenter.Instance.IsNigth = true;
         TVScene();
         SpritesOfPage(1, 2);
+        Assert.Equal(100f, Slot(1).overrideSprite.rect.height);  // a screenshot shorter than the sprite's area
         Assert.Equal("night", Find("BG").GetComponent<MeshRenderer>().material.name);
         Gaze(Find("TVBack"));
         Assert.Equal("MainScene", Scene);
@@ -102,6 +104,10 @@ public class SeriesBrowserTests : HostTest
         DownloadSeries.Instance.UpdateSeriesPoster(1, 2, 3, list);
         Until(() => posters.All(t => t != null), "page 1's posters");
         Assert.Equal(new[] { 41, 42, 43, 44 }, posters.Select(t => t.width));
+        DownloadSeries.Instance.UpdateSeriesPosterTextureFinished = false;  // as its caller does
+        DownloadSeries.Instance.UpdateSeriesPoster(2, 2, 3, list);
+        Until(() => DownloadSeries.Instance.UpdateSeriesPosterTextureFinished, "page 2's posters again");
+        Assert.Equal(new int?[] { 45, 46, 47, null }, posters.Select(t => t == null ? (int?)null : t.width));
     }
 }
 

@@ -77,6 +77,18 @@ public class CatalogueTests : HostTest
     }
 
     [Fact]
+    public void WithoutNetworkTheLoadersStopAndParseNoError()
+    {
+        Startup();
+        Engine.Offline = true;
+        Engine.Load(Obj("Loader", null, typeof(DownloadColumnJson)), Obj("Assets", null, typeof(DownloadAssetJson)));
+        DownloadAssetJson.Instance.DownloadJsonData("ff8080815e99cb57015e9a114500000a");
+        Run(2f);
+        Assert.False(UIStateCenter.Instance.DownloadJsonFinished);
+        Assert.Empty(Engine.Errors);
+    }
+
+    [Fact]
     public void LiveCatalogueFillsTheFiveLiveCategories()
     {
         Engine.Load(Obj("Live", null, typeof(JsonHD)));

@@ -272,27 +272,42 @@ public class HallTests : HostTest
     public void DownloadManagerLoadsFourThumbnailsACategoryInTwoQueuesAndOnePageOnRequest()
     {
         Engine.Load(Obj("DownloadManager", null, typeof(DownloadManager)));
+        var manager = DownloadManager.Instance;
         string Link(int w) { return "http://images.contentapi.example/t.jpg?imageView2/w/" + w + "/h/10"; }
         Data.VideoData Category(params string[] links) { return new Data.VideoData { videoScreenShootURL = links.ToList() }; }
+        int?[] Widths(List<Texture> list) { return list.Select(t => t == null ? (int?)null : t.width).ToArray(); }
         var column = new Dictionary<string, Data.VideoData>
         {
-            { "A", Category(Link(11), "") },
+            { "A", Category(Link(11), "", "http://offline.example/t.jpg") },  // the last one fails: its slot keeps the default
             { "B", Category(Link(21), Link(22), Link(23), Link(24), Link(25)) },
             { "Empty", Category() },
             { "C", Category(Link(31)) },
         };
-        DownloadManager.Instance.DownloadResource(column);
-        Until(() => DownloadManager.Instance.DownloadTextureininshed, "the thumbnails");
-        var textures = DownloadManager.Instance.TextureResourceDic;
+        manager.DownloadResource(2, 2, 1, 4, column["B"].videoScreenShootURL, true);  // a page before the first column
+        Until(() => manager.UpdateTextureFinished, "page 2");
+        Assert.Equal(1, manager.TextureLoadCount);
+        Assert.Equal(25, manager.TextureList_one[0].width);
+        manager.DownloadResource(2, 2, 2, 3, column["B"].videoScreenShootURL, true);  // three a page: items 3 and 4
+        Assert.False(manager.UpdateTextureFinished);
+        Until(() => manager.UpdateTextureFinished, "page 2 of three");
+        Assert.Equal(new int?[] { 24, 25 }, Widths(manager.TextureList_one).Take(2));
+
+        manager.DownloadResource(column);
+        Until(() => manager.DownloadTextureininshed, "the thumbnails");
+        var textures = manager.TextureResourceDic;
         Assert.Equal(new[] { "A", "B", "C" }, textures.Keys.OrderBy(k => k));
-        Assert.Equal(new int?[] { 11, 400, null, null }, textures["A"].Select(t => t == null ? (int?)null : t.width));
-        Assert.Equal(new int?[] { 21, 22, 23, 24 }, textures["B"].Select(t => (int?)t.width));
+        Assert.Equal(new int?[] { 11, 400, null, null }, Widths(textures["A"]));
+        Assert.Equal(new int?[] { 21, 22, 23, 24 }, Widths(textures["B"]));
         Assert.Equal(31, textures["C"][0].width);
         Assert.Equal("http://images.contentapi.example/default/moren.png", column["A"].videoScreenShootURL[1]);
 
-        DownloadManager.Instance.DownloadResource(2, 2, 1, 4, column["B"].videoScreenShootURL, true);
-        Until(() => DownloadManager.Instance.UpdateTextureFinished, "page 2");
-        Assert.Equal(1, DownloadManager.Instance.TextureLoadCount);
-        Assert.Equal(25, DownloadManager.Instance.TextureList_one[0].width);
+        // A column with one category: queue two loads it and queue one stays idle.
+        manager.DownloadResource(new Dictionary<string, Data.VideoData> { { "C", column["C"] } });
+        Assert.False(manager.DownloadTextureininshed);
+        Until(() => manager.DownloadTextureininshed, "the one category");
+        System.Threading.Thread.Sleep(100);
+        Run(0.1f);
+        Assert.Equal(new int?[] { 31 }, Widths(textures["C"]).Take(1));
+        Assert.DoesNotContain(manager.TextureList_one, t => t != null);
     }
 }
