@@ -7,9 +7,10 @@ public class EnterMainScene : MonoBehaviour {
 		if (UIStateCenter.Instance.PlayVideoUrl == null || UIStateCenter.Instance.PlayVideoUrl == string.Empty)
 		{
 			// An empty or null URL loads the main scene and marks that return should go to the
-			// main scene; the switch below still runs afterwards.
+			// main scene; no player scene is loaded after it.
 			UnityEngine.SceneManagement.SceneManager.LoadSceneAsync("MainScene");
 			UIStateCenter.Instance.AndroidBackToMainScene = true;
+			return;
 		}
 		
 		// Only these four strings load a scene; any other value loads nothing here.

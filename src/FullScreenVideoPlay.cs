@@ -285,14 +285,14 @@ public class FullScreenVideoPlay : MonoBehaviour, IPointerEnterHandler, IPointer
     }
 
     /// <summary>
-    /// Only logs the event; no event type changes playback or UI state.
+    /// Logs the event; a video ready to play also gets its total time shown.
     /// </summary>
     void OnVideoEvent(MediaPlayer mp, MediaPlayerEvent.EventType et, ErrorCode errorCode)
     {
         switch (et)
         {
             case MediaPlayerEvent.EventType.ReadyToPlay:
-
+                CalculateTime();
                 break;
             case MediaPlayerEvent.EventType.Started:
 
@@ -350,11 +350,12 @@ public class FullScreenVideoPlay : MonoBehaviour, IPointerEnterHandler, IPointer
     {
         if (_mediaPlayer && _volumeSlider)
         {
-            // Equal to the value read from the player at Start means nothing was changed, so no
+            // Equal to the value last given to the player means nothing was changed, so no
             // SetVolume call is made.
             if (_volumeSlider.value != _setAudioVolumeSliderValue)
             {
                 _mediaPlayer.Control.SetVolume(_volumeSlider.value);
+                _setAudioVolumeSliderValue = _volumeSlider.value;
             }
         }
     }

@@ -1078,6 +1078,12 @@ public class MainSceneHall : MonoBehaviour,IPointerEnterHandler,IPointerExitHand
     /// </summary>
     private void ReturnBtnClickEvent()
     {
+        // On iOS the native return is used; the Android host is reached on every other platform.
+        if (Application.platform == RuntimePlatform.IPhonePlayer)
+        {
+            _returntoios();
+            return;
+        }
         using (AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
         {
             using (AndroidJavaObject jo = jc.GetStatic<AndroidJavaObject>("currentActivity"))
@@ -1234,6 +1240,10 @@ public class MainSceneHall : MonoBehaviour,IPointerEnterHandler,IPointerExitHand
             UIStateCenter.Instance.PreviousSlectedColumnName = UIStateCenter.Instance.CurrentSlectedColumnName;
             //设置为第一页
             UIStateCenter.Instance.MainSceneCurrentPageIndex = 1;
+            foreach (var childType in myVideoDic.Keys)
+            {
+                pageIndexDic[childType] = 1;
+            }
         }
         else if (DownloadManager.Instance.TextureResourceDic.Count > 0)
         {

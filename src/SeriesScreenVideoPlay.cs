@@ -404,11 +404,12 @@ public class SeriesScreenVideoPlay : MonoBehaviour , IPointerExitHandler,IPointe
     {
         if (_mediaPlayer && _volumeSlider)
         {
-            // Only pushes a volume to the player when the slider differs from the last value read
-            // from it.
+            // Only pushes a volume to the player when the slider differs from the last value given
+            // to it.
             if (_volumeSlider.value != _setAudioVolumeSliderValue)
             {
                 _mediaPlayer.Control.SetVolume(_volumeSlider.value);
+                _setAudioVolumeSliderValue = _volumeSlider.value;
             }
         }
     }

@@ -125,7 +125,7 @@ public class ThreeDSceneVideoControl : MonoBehaviour, IPointerEnterHandler, IPoi
         string[] result = data.pointerEnter.ToString().Split(' ');
 
         // Resets the ring of the button being left, so a later hover starts from empty.
-        if (_currentSelectedUiName != string.Empty)
+        if (_currentSelectedUiName != string.Empty && UIStateCenter.Instance.UIChildImageDic.ContainsKey(_currentSelectedUiName))
         {
             UIStateCenter.Instance.UIChildImageDic[_currentSelectedUiName].fillAmount = 0.0f;
         }

@@ -255,6 +255,7 @@ public class ThreeDSceneVideoPlayer : MonoBehaviour, IPointerEnterHandler, IPoin
         switch (et)
         {
             case MediaPlayerEvent.EventType.ReadyToPlay:
+                CalculateTime();
                 break;
             case MediaPlayerEvent.EventType.Started:
                 break;
@@ -305,11 +306,12 @@ public class ThreeDSceneVideoPlayer : MonoBehaviour, IPointerEnterHandler, IPoin
     /// </summary>
     private void OnVolumeSlider()
     {
-        // Volume is only pushed to the player when the slider differs from the value recorded in
-        // Awake.
+        // Volume is only pushed to the player when the slider differs from the value last given
+        // to it.
         if ((_mediaPlayer) && (_volumeSlider) && (_volumeSlider.value != _setAudioVolumeSliderValue))
         {
             _mediaPlayer.Control.SetVolume(_volumeSlider.value);
+            _setAudioVolumeSliderValue = _volumeSlider.value;
         }
     }
     /// <summary>

@@ -318,6 +318,7 @@ public class TwoDScreenVideoPlayNew : MonoBehaviour, IPointerEnterHandler, IPoin
 		switch (et)
 		{
 			case MediaPlayerEvent.EventType.ReadyToPlay:
+				CalculateTime();
 				break;
 			case MediaPlayerEvent.EventType.Started:
 				break;
@@ -371,10 +372,11 @@ public class TwoDScreenVideoPlayNew : MonoBehaviour, IPointerEnterHandler, IPoin
 	/// </summary>
 	void OnVolumeSlider()
 	{
-		// SetVolume runs only when the slider differs from the volume read in Awake.
+		// SetVolume runs only when the slider differs from the volume last given to the player.
 		if (_mediaPlayer && _volumeSlider && (_volumeSlider.value != _setAudioVolumeSliderValue))
 		{
 			_mediaPlayer.Control.SetVolume(_volumeSlider.value);
+			_setAudioVolumeSliderValue = _volumeSlider.value;
 		}
 	}
 
@@ -640,7 +642,7 @@ public class TwoDScreenVideoPlayNew : MonoBehaviour, IPointerEnterHandler, IPoin
 	public void OnPointerExit(PointerEventData eventData)
 	{
 		string[] uiname = eventData.pointerEnter.ToString().Split(' ');
-		if (_currentSelectedUiName != string.Empty)
+		if (_currentSelectedUiName != string.Empty && UIStateCenter.Instance.UIChildImageDic.ContainsKey(_currentSelectedUiName))
 		{
 			// This clears the partial fill so an interrupted gaze does not carry its progress over
 			// to the next control.

@@ -193,6 +193,7 @@ public class HostEntryTests : HostTest
     [InlineData("http://vod.contentapi.example/h1/hd.mp4,2D,")]
     public void MessageWithAnEmptyPartClearsTheAddressAndOpensTheHall(string message)
     {
+        Enter("http://vod.contentapi.example/h0/hd.mp4,2D,Home");
         Enter(message);
         Assert.Equal("MainScene", Scene);
         Assert.Null(UIStateCenter.Instance.PlayVideoUrl);

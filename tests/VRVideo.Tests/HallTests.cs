@@ -269,6 +269,29 @@ public class HallTests : HostTest
     }
 
     [Fact]
+    public void AColumnWithoutCategoriesOpensAndAColumnOpenedAgainStartsOnItsFirstPage()
+    {
+        var hall = OpenHall();
+        Press(Find("RightBtn"));
+        Until(() => Url(hall.Slot(1, 0)).Contains("/vr5/"), "page 2");
+        Press(Find("RightBtn"));
+        Until(() => Url(hall.Slot(1, 0)).Contains("/vr9/"), "page 3");
+
+        Gaze(Find("TourColumn"));
+        Until(() => !UIStateCenter.Instance.PlayLoadingAnimation && hall.Slot(1, 0).name == "Tour.Recommand.Page0", "the tour column", 10f);
+        Assert.Equal("http://vod.contentapi.example/tr1/source.mp4", Url(hall.Slot(1, 0)));
+        Assert.Equal(300, TextureOf(hall.Slot(1, 0).gameObject).width);
+
+        Gaze(Find("VipColumn"));
+        Until(() => !UIStateCenter.Instance.PlayLoadingAnimation && hall.Slot(1, 0).name == "Vip.Recommand.Page0", "the VIP column again");
+        Run(1.2f);
+        Assert.Equal("1", hall.Page.text);
+        Press(Find("RightBtn"));
+        Until(() => Url(hall.Slot(1, 0)).Contains("/vr5/"), "page 2 again", 10f);
+        Assert.Equal("2", hall.Page.text);
+    }
+
+    [Fact]
     public void DownloadManagerLoadsFourThumbnailsACategoryInTwoQueuesAndOnePageOnRequest()
     {
         Engine.Load(Obj("DownloadManager", null, typeof(DownloadManager)));

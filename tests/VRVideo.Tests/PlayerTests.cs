@@ -38,6 +38,7 @@ public class PlayerTests : HostTest
         Assert.Equal("2:5", p.Label("VideoTotalTime").text);
         Run(3f);
         Assert.Equal("0:3", p.Label("VideoCurrentTime").text);
+        Gaze(p.Button("Background"), 0.5f);  // no control: leaving it clears nothing and throws nothing
 
         Gaze(p.Button("PlayBtn"));
         Assert.False(p.Media.Control.IsPlaying());
@@ -48,6 +49,8 @@ public class PlayerTests : HostTest
 
         p.GazeSlider("VolumeSlider", 0.25f);
         Assert.Equal(0.25f, p.Media.Control.GetVolume(), 3);
+        p.GazeSlider("VolumeSlider", 1f);
+        Assert.Equal(1f, p.Media.Control.GetVolume(), 3);  // back to the level it started at
         p.GazeSlider("VideoSeekSlider", 0.5f);
         Assert.InRange(p.Media.Control.GetCurrentTimeMs(), 62500f, 62600f);
         Gaze(p.Button("LightnessBtn"));
@@ -74,6 +77,7 @@ public class PlayerTests : HostTest
         p.Camera.transform.eulerAngles = new Vector3(pitch, 0f, 0f);
         Run(0.1f);
         Assert.True(p.ControlButton(configue).activeSelf);
+        Gaze(p.ControlButton("ConfigueBtnImage"), 0.5f);
         p.Camera.transform.eulerAngles = new Vector3(45f, 0f, 0f);
         Run(0.1f);
         Assert.False(p.ControlButton(ret).activeSelf);
@@ -216,6 +220,9 @@ public class PlayerTests : HostTest
         Assert.Equal("http://vod.contentapi.example/series/3/hd.mp4", p.Media.m_VideoPath);
         Assert.True(p.Media.Control.IsPlaying());
         Assert.Equal("2:50", p.Label("VideoTotalTime").text);
+        p.GazeSlider("VolumeSlider", 0.25f);
+        p.GazeSlider("VolumeSlider", 1f);
+        Assert.Equal(1f, p.Media.Control.GetVolume(), 3);
 
         Gaze(p.Button("SelectionBtn"));
         var scroll = p.Button("SelectionScrollView").transform;
