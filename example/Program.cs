@@ -16,7 +16,7 @@ static class Program
         Console.SetOut(TextWriter.Null);  // the scripts log every answer they read
         bool opened = Engine.RunUntil(() => SceneManager.GetActiveScene().name != string.Empty, 60f);
         Console.SetOut(console);
-        foreach (var column in Data.Instace.VideoTypeDic)
+        foreach (var column in Data.Instance.VideoTypeDic)
             if (column.Value.ContainsKey(column.Key + ".Recommand"))
                 Console.WriteLine(column.Key + " Recommand: " + column.Value[column.Key + ".Recommand"].videoInfo.Count);
         Console.WriteLine("scene requested: " + (opened ? SceneManager.GetActiveScene().name : "none"));

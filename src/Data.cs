@@ -108,7 +108,7 @@ public class Data
 		Shows_Entertainment_data, Shows_Music_data, Shows_Master_data, Shows_Column_data, Shows_News_data, Shows_Recommand_data,
 		Tour_Scenery_data, Tour_Humanity_data, Tour_Quwan_data, Tour_Life_data, Tour_Recommand_data, Tour_Food_data,
 		Sports_Billiards_data, Sports_Dance_data, Sports_Boxing_data, Sports_GameCompetition_data, Sports_SportsEntertainment_data, Sports_Football_data,
-		Sports_Basketball_data, Sports_Golf_data, Sports_Finishing_data, Sports_Competition_data, Sports_Highlights_data, Sports_LimitSports_data, Sports_Recommand_data;
+		Sports_Basketball_data, Sports_Golf_data, Sports_Fishing_data, Sports_Competition_data, Sports_Highlights_data, Sports_LimitSports_data, Sports_Recommand_data;
 	private VideoData Live_CCTV_data, Live_Professional_data, Live_Local_data, Live_Satellite_data, Live_Minority_data;
 
 	/// <summary>
@@ -190,7 +190,7 @@ public class Data
 	/// <summary>
 	/// Creates the single shared instance on first access and returns the same object afterwards.
 	/// </summary>
-	public static Data Instace
+	public static Data Instance
 	{
 		get
 		{
@@ -490,9 +490,9 @@ public class Data
 		Sports_Golf_data.videoSourceType = new List<int>();
 		Sports_Golf_data.videoInfo = new List<VideoInfo>();
 
-		Sports_Finishing_data.videoScreenShootURL = new List<string>();
-		Sports_Finishing_data.videoSourceType = new List<int>();
-		Sports_Finishing_data.videoInfo = new List<VideoInfo>();
+		Sports_Fishing_data.videoScreenShootURL = new List<string>();
+		Sports_Fishing_data.videoSourceType = new List<int>();
+		Sports_Fishing_data.videoInfo = new List<VideoInfo>();
 
 		Sports_Competition_data.videoScreenShootURL = new List<string>();
 		Sports_Competition_data.videoSourceType = new List<int>();
@@ -605,7 +605,7 @@ public class Data
 						{ VideoType.Sports.ToString() + "." + Sports.Football.ToString(),Sports_Football_data },
 						{ VideoType.Sports.ToString() + "." + Sports.Basketball.ToString(),Sports_Basketball_data },
 						{ VideoType.Sports.ToString() + "." + Sports.Golf.ToString(),Sports_Golf_data },
-						{ VideoType.Sports.ToString() + "." + Sports.Fishing.ToString(),Sports_Finishing_data },
+						{ VideoType.Sports.ToString() + "." + Sports.Fishing.ToString(),Sports_Fishing_data },
 						{ VideoType.Sports.ToString() + "." + Sports.Competition.ToString(),Sports_Competition_data },
 						{ VideoType.Sports.ToString() + "." + Sports.Highlights.ToString(),Sports_Highlights_data },
 						{ VideoType.Sports.ToString() + "." + Sports.LimitSports.ToString(),Sports_LimitSports_data },

@@ -6,7 +6,7 @@ using UnityEngine;
 
 /// <summary>
 /// Loads the categories of one column, then the first page of videos in each category, into
-/// Data.Instace.VideoTypeDic; signals UIStateCenter when every category request has returned.
+/// Data.Instance.VideoTypeDic; signals UIStateCenter when every category request has returned.
 /// </summary>
 public class DownloadAssetJson : MonoBehaviour
 {
@@ -159,10 +159,10 @@ public class DownloadAssetJson : MonoBehaviour
             }
             // Category names are stored as "column.category"; only names found in
             // VideoTypeConvertDic are filled, but unknown ones still count towards completion.
-            if (Data.Instace.VideoTypeConvertDic.ContainsKey(classifyIdDic[classifyId]))
+            if (Data.Instance.VideoTypeConvertDic.ContainsKey(classifyIdDic[classifyId]))
             {
-                string type = Data.Instace.VideoTypeConvertDic[currentColumnName];
-                string subType = Data.Instace.VideoTypeConvertDic[classifyIdDic[classifyId]];
+                string type = Data.Instance.VideoTypeConvertDic[currentColumnName];
+                string subType = Data.Instance.VideoTypeConvertDic[classifyIdDic[classifyId]];
                 // Two category ids can map to the same subType; the second response is skipped so
                 // the entries are not added twice. It has been counted above.
                 if (downloadedClassidyRecord.Contains(subType))
@@ -174,7 +174,7 @@ public class DownloadAssetJson : MonoBehaviour
                 for (int i = 0; i < findContent.rows.data.contents.Count; i++)
                 {
                     int srcType = findContent.rows.data.contents[i].srcType;
-                    Data.Instace.VideoTypeDic[type][subType].videoSourceType.Add(srcType);
+                    Data.Instance.VideoTypeDic[type][subType].videoSourceType.Add(srcType);
 
                     // The thumbnail list gets one entry per content item, empty when there is no
                     // image, so its index stays aligned with videoInfo and videoSourceType.
@@ -182,11 +182,11 @@ public class DownloadAssetJson : MonoBehaviour
                     {
                         // Appends resize parameters to the image link, e.g. "a.jpg" becomes
                         // "a.jpg?imageView2/w/300/h/400".
-                        Data.Instace.VideoTypeDic[type][subType].videoScreenShootURL.Add(findContent.rows.data.contents[i].lengthImg + "?imageView2/w/300/h/400");
+                        Data.Instance.VideoTypeDic[type][subType].videoScreenShootURL.Add(findContent.rows.data.contents[i].lengthImg + "?imageView2/w/300/h/400");
                     }
                     else
                     {
-                        Data.Instace.VideoTypeDic[type][subType].videoScreenShootURL.Add(string.Empty);
+                        Data.Instance.VideoTypeDic[type][subType].videoScreenShootURL.Add(string.Empty);
                     }
                     Data.VideoInfo videoInfo = new Data.VideoInfo();
                     // Only the first video of each item is read; the loop just guards against an
@@ -199,7 +199,7 @@ public class DownloadAssetJson : MonoBehaviour
                         videoInfo.shouJi = findContent.rows.data.contents[i].videos[0].phoneUrl;
                     }
 
-                    Data.Instace.VideoTypeDic[type][subType].videoInfo.Add(videoInfo);
+                    Data.Instance.VideoTypeDic[type][subType].videoInfo.Add(videoInfo);
 
                 }
 

@@ -157,24 +157,24 @@ public class DownloadColumnJson : MonoBehaviour
             Debug.Log("json" + www.text);
             FindChlidColumnContent findContent = new FindChlidColumnContent();
             findContent = JsonMapper.ToObject<FindChlidColumnContent>(data);
-            if (Data.Instace.VideoTypeConvertDic.ContainsKey(UIStateCenter.Instance.ColumnIdDic[recommandId]))
+            if (Data.Instance.VideoTypeConvertDic.ContainsKey(UIStateCenter.Instance.ColumnIdDic[recommandId]))
             {
-                string type = Data.Instace.VideoTypeConvertDic[UIStateCenter.Instance.ColumnIdDic[recommandId]];
+                string type = Data.Instance.VideoTypeConvertDic[UIStateCenter.Instance.ColumnIdDic[recommandId]];
                 // The Recommand entry key is the converted column type plus ".Recommand", and it
                 // must already exist in VideoTypeDic.
                 string subType = type + ".Recommand";
                 for (int i = 0; i < findContent.rows.data.contents.Count; i++)
                 {
                     int srcType = findContent.rows.data.contents[i].srcType;
-                    Data.Instace.VideoTypeDic[type][subType].videoSourceType.Add(srcType);
+                    Data.Instance.VideoTypeDic[type][subType].videoSourceType.Add(srcType);
                     // As in the category loader, an item without an image link gets an empty link.
                     if (findContent.rows.data.contents[i].videos.Count > 0 && findContent.rows.data.contents[i].lengthImg != null)
                     {
-                        Data.Instace.VideoTypeDic[type][subType].videoScreenShootURL.Add(findContent.rows.data.contents[i].lengthImg + "?imageView2/w/300/h/400");
+                        Data.Instance.VideoTypeDic[type][subType].videoScreenShootURL.Add(findContent.rows.data.contents[i].lengthImg + "?imageView2/w/300/h/400");
                     }
                     else
                     {
-                        Data.Instace.VideoTypeDic[type][subType].videoScreenShootURL.Add(string.Empty);
+                        Data.Instance.VideoTypeDic[type][subType].videoScreenShootURL.Add(string.Empty);
                     }
                     Data.VideoInfo videoInfo = new Data.VideoInfo();
                     for (int j = 0; j < findContent.rows.data.contents[i].videos.Count; j++)
@@ -184,7 +184,7 @@ public class DownloadColumnJson : MonoBehaviour
                         videoInfo.chaoQing = findContent.rows.data.contents[i].videos[0].sourceUrl;
                         videoInfo.shouJi = findContent.rows.data.contents[i].videos[0].phoneUrl;
                     }
-                    Data.Instace.VideoTypeDic[type][subType].videoInfo.Add(videoInfo);
+                    Data.Instance.VideoTypeDic[type][subType].videoInfo.Add(videoInfo);
                 }
             }
 

@@ -421,7 +421,7 @@ public class FullScreenVideoPlay : MonoBehaviour, IPointerEnterHandler, IPointer
 
         // Each quality button looks up the same video entry by column, class and page in
         // UIStateCenter and picks that quality's address.
-        UIStateCenter.Instance.PlayVideoUrl = Data.Instace.VideoTypeDic[UIStateCenter.Instance.VideoPlayCloumnType][UIStateCenter.Instance.VideoPlayClassidyName].videoInfo[UIStateCenter.Instance.VideoPlayPageIndex].biaoQing;
+        UIStateCenter.Instance.PlayVideoUrl = Data.Instance.VideoTypeDic[UIStateCenter.Instance.VideoPlayColumnType][UIStateCenter.Instance.VideoPlayClassifyName].videoInfo[UIStateCenter.Instance.VideoPlayPageIndex].biaoQing;
         OnOpenVideoFile();
 
     }
@@ -431,7 +431,7 @@ public class FullScreenVideoPlay : MonoBehaviour, IPointerEnterHandler, IPointer
         _gaoqingBtn.image.overrideSprite = Resources.Load("UI/VideoPlayPanel/GaoQingSelected", typeof(Sprite)) as Sprite;
         _chaoqingBtn.image.overrideSprite = Resources.Load("UI/VideoPlayPanel/ChaoQingNormal", typeof(Sprite)) as Sprite;
 
-        UIStateCenter.Instance.PlayVideoUrl = Data.Instace.VideoTypeDic[UIStateCenter.Instance.VideoPlayCloumnType][UIStateCenter.Instance.VideoPlayClassidyName].videoInfo[UIStateCenter.Instance.VideoPlayPageIndex].gaoQing;
+        UIStateCenter.Instance.PlayVideoUrl = Data.Instance.VideoTypeDic[UIStateCenter.Instance.VideoPlayColumnType][UIStateCenter.Instance.VideoPlayClassifyName].videoInfo[UIStateCenter.Instance.VideoPlayPageIndex].gaoQing;
         OnOpenVideoFile();
     }
     private void OnChaoQingBtn()
@@ -440,7 +440,7 @@ public class FullScreenVideoPlay : MonoBehaviour, IPointerEnterHandler, IPointer
         _gaoqingBtn.image.overrideSprite = Resources.Load("UI/VideoPlayPanel/GaoQingNormal", typeof(Sprite)) as Sprite;
         _chaoqingBtn.image.overrideSprite = Resources.Load("UI/VideoPlayPanel/ChaoQingSelected", typeof(Sprite)) as Sprite;
 
-        UIStateCenter.Instance.PlayVideoUrl = Data.Instace.VideoTypeDic[UIStateCenter.Instance.VideoPlayCloumnType][UIStateCenter.Instance.VideoPlayClassidyName].videoInfo[UIStateCenter.Instance.VideoPlayPageIndex].chaoQing;
+        UIStateCenter.Instance.PlayVideoUrl = Data.Instance.VideoTypeDic[UIStateCenter.Instance.VideoPlayColumnType][UIStateCenter.Instance.VideoPlayClassifyName].videoInfo[UIStateCenter.Instance.VideoPlayPageIndex].chaoQing;
         OnOpenVideoFile();
     }
 

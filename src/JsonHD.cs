@@ -609,13 +609,13 @@ public class JsonHD : MonoBehaviour
     /// </summary>
     private void CommonMethod(string columnName,string classifyName,string textureUrl,string videoUrl)
     {
-        string temp1 = Data.Instace.VideoTypeConvertDic[columnName];
-        string temp2 = Data.Instace.VideoTypeConvertDic[classifyName];
-        Data.Instace.VideoTypeDic[temp1][temp2].videoScreenShootURL.Add(textureUrl);
+        string temp1 = Data.Instance.VideoTypeConvertDic[columnName];
+        string temp2 = Data.Instance.VideoTypeConvertDic[classifyName];
+        Data.Instance.VideoTypeDic[temp1][temp2].videoScreenShootURL.Add(textureUrl);
         // The thumbnail and VideoInfo are appended to parallel lists, so their order has to stay
         // in step.
         Data.VideoInfo info = new Data.VideoInfo();
         info.gaoQing = videoUrl;
-        Data.Instace.VideoTypeDic[temp1][temp2].videoInfo.Add(info);
+        Data.Instance.VideoTypeDic[temp1][temp2].videoInfo.Add(info);
     }
 }

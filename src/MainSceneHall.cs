@@ -80,8 +80,8 @@ public class MainSceneHall : MonoBehaviour,IPointerEnterHandler,IPointerExitHand
     /// </summary>
     private void SelectedColumnClickEvent()
     {
-        // VideoPlayCloumnType holds the VideoType name that the play button stored.
-        switch (UIStateCenter.Instance.VideoPlayCloumnType)
+        // VideoPlayColumnType holds the VideoType name that the play button stored.
+        switch (UIStateCenter.Instance.VideoPlayColumnType)
         {
             case "Vip":
                 VipColumnClickEvent();
@@ -353,7 +353,7 @@ public class MainSceneHall : MonoBehaviour,IPointerEnterHandler,IPointerExitHand
                 //去掉当前资产包下载
                 UIStateCenter.Instance.DownloadJsonFinished = false;
                 //设置当前栏目下资产包已下载
-                Data.Instace.ColumnJsonHasDownloadDic[UIStateCenter.Instance.CurrentSlectedColumnName] = true;
+                Data.Instance.ColumnJsonHasDownloadDic[UIStateCenter.Instance.CurrentSelectedColumnName] = true;
             }
         }
 
@@ -367,7 +367,7 @@ public class MainSceneHall : MonoBehaviour,IPointerEnterHandler,IPointerExitHand
                 UIStateCenter.Instance.DownloadLiveSDJsonFinished = false;
                 UIStateCenter.Instance.DownloadLiveHDJsonFinished = false;
                 //设置当前栏目下资产包已下载
-                Data.Instace.ColumnJsonHasDownloadDic[UIStateCenter.Instance.CurrentSlectedColumnName] = true;
+                Data.Instance.ColumnJsonHasDownloadDic[UIStateCenter.Instance.CurrentSelectedColumnName] = true;
             }
         }
 
@@ -392,11 +392,11 @@ public class MainSceneHall : MonoBehaviour,IPointerEnterHandler,IPointerExitHand
         if (_currentSelectedUiName!=string.Empty)
         {
             //选中栏目滑动带来的图片更新并不会触发OnSelectChild事件 
-            if (UIStateCenter.Instance.VideoTypeWhithUIDic.ContainsKey(_currentSelectedUiName))
+            if (UIStateCenter.Instance.VideoTypeWithUIDic.ContainsKey(_currentSelectedUiName))
             {
                 // Gazing at the column that is already open never fills the mask, so re-selecting
                 // the current column cannot reload it.
-                if (UIStateCenter.Instance.VideoTypeWhithUIDic[_currentSelectedUiName].ToString() == _selectedVideoType)
+                if (UIStateCenter.Instance.VideoTypeWithUIDic[_currentSelectedUiName].ToString() == _selectedVideoType)
                 {
                     return;
                 }
@@ -445,11 +445,11 @@ public class MainSceneHall : MonoBehaviour,IPointerEnterHandler,IPointerExitHand
                     Debug.Log("ui==null");
                 }
 
-                if (Data.Instace.VideoTypeDic[_selectedVideoType].ContainsKey(_selectedVideoChildType)
-                    && Data.Instace.VideoTypeDic[_selectedVideoType][_selectedVideoChildType].videoInfo.Count > j)
+                if (Data.Instance.VideoTypeDic[_selectedVideoType].ContainsKey(_selectedVideoChildType)
+                    && Data.Instance.VideoTypeDic[_selectedVideoType][_selectedVideoChildType].videoInfo.Count > j)
                 {
-                    uiControl.SetVideoURl(ReturnVideoUrl(Data.Instace.VideoTypeDic[_selectedVideoType][_selectedVideoChildType].videoInfo[j]));
-                    uiControl.SetVideoInfo(_selectedVideoType,_selectedVideoChildType,j,Data.Instace.VideoTypeDic[_selectedVideoType][_selectedVideoChildType].videoSourceType[j]);
+                    uiControl.SetVideoURl(ReturnVideoUrl(Data.Instance.VideoTypeDic[_selectedVideoType][_selectedVideoChildType].videoInfo[j]));
+                    uiControl.SetVideoInfo(_selectedVideoType,_selectedVideoChildType,j,Data.Instance.VideoTypeDic[_selectedVideoType][_selectedVideoChildType].videoSourceType[j]);
                 }
                 else
                 {
@@ -475,7 +475,7 @@ public class MainSceneHall : MonoBehaviour,IPointerEnterHandler,IPointerExitHand
             else
             {
                 //重新赋值，防止多处同时刷新导致加载错误
-                if (UIStateCenter.Instance.VideoPlayClassidyName!= _selectedVideoChildType)
+                if (UIStateCenter.Instance.VideoPlayClassifyName!= _selectedVideoChildType)
                 {
                     UIStateCenter.Instance.CurrentVideoTextureDic[_selectedVideoChildType].Clear();
                     UIStateCenter.Instance.CurrentVideoTextureDic[_selectedVideoChildType].AddRange(lis);
@@ -508,8 +508,8 @@ public class MainSceneHall : MonoBehaviour,IPointerEnterHandler,IPointerExitHand
                 //根据页来描述对应的id
                 int currentCount = j+(pageIndexDic[_selectedVideoChildType] - 1) *4;
                 //更新对应视频的URL
-                uiControl.SetVideoURl(ReturnVideoUrl(Data.Instace.VideoTypeDic[_selectedVideoType][_selectedVideoChildType].videoInfo[currentCount]));
-                uiControl.SetVideoInfo(_selectedVideoType, _selectedVideoChildType, currentCount, Data.Instace.VideoTypeDic[_selectedVideoType][_selectedVideoChildType].videoSourceType[currentCount]);
+                uiControl.SetVideoURl(ReturnVideoUrl(Data.Instance.VideoTypeDic[_selectedVideoType][_selectedVideoChildType].videoInfo[currentCount]));
+                uiControl.SetVideoInfo(_selectedVideoType, _selectedVideoChildType, currentCount, Data.Instance.VideoTypeDic[_selectedVideoType][_selectedVideoChildType].videoSourceType[currentCount]);
             }
             else
             {
@@ -541,11 +541,11 @@ public class MainSceneHall : MonoBehaviour,IPointerEnterHandler,IPointerExitHand
             //根据页来描述对应的id
             int currentCount = j + (pageIndexDic[_selectedVideoChildType] - 1) * 4;
 
-            if (currentCount < Data.Instace.VideoTypeDic[_selectedVideoType][_selectedVideoChildType].videoInfo.Count)
+            if (currentCount < Data.Instance.VideoTypeDic[_selectedVideoType][_selectedVideoChildType].videoInfo.Count)
             {
                 //更新对应视频的URL
-                uiControl.SetVideoURl(ReturnVideoUrl(Data.Instace.VideoTypeDic[_selectedVideoType][_selectedVideoChildType].videoInfo[currentCount]));
-                uiControl.SetVideoInfo(_selectedVideoType, _selectedVideoChildType, currentCount, Data.Instace.VideoTypeDic[_selectedVideoType][_selectedVideoChildType].videoSourceType[currentCount]);
+                uiControl.SetVideoURl(ReturnVideoUrl(Data.Instance.VideoTypeDic[_selectedVideoType][_selectedVideoChildType].videoInfo[currentCount]));
+                uiControl.SetVideoInfo(_selectedVideoType, _selectedVideoChildType, currentCount, Data.Instance.VideoTypeDic[_selectedVideoType][_selectedVideoChildType].videoSourceType[currentCount]);
             }
             else
             {
@@ -589,7 +589,7 @@ public class MainSceneHall : MonoBehaviour,IPointerEnterHandler,IPointerExitHand
     private void GetVideoType(int index)
     {
         //先找到对应index的所有视频类型
-        var lis = Data.Instace.VideoTypeToIntDic.Where(q => q.Value == index).Select(q => q.Key).ToList();
+        var lis = Data.Instance.VideoTypeToIntDic.Where(q => q.Value == index).Select(q => q.Key).ToList();
         //逐一匹配视频类型
         foreach (var item in lis)
         {
@@ -652,15 +652,15 @@ public class MainSceneHall : MonoBehaviour,IPointerEnterHandler,IPointerExitHand
         _selectedVideoType = string.Empty;
         _selectedVideoChildType = string.Empty;
         //获取当前视频类别
-        if (UIStateCenter.Instance.VideoTypeWhithUIDic.ContainsKey(_selectedUIName))
+        if (UIStateCenter.Instance.VideoTypeWithUIDic.ContainsKey(_selectedUIName))
         {
-            _selectedVideoType = UIStateCenter.Instance.VideoTypeWhithUIDic[_selectedUIName].ToString();
-            UIStateCenter.Instance.CurrentSlectedVideoType = _selectedVideoType;
+            _selectedVideoType = UIStateCenter.Instance.VideoTypeWithUIDic[_selectedUIName].ToString();
+            UIStateCenter.Instance.CurrentSelectedVideoType = _selectedVideoType;
             //获取当前视频类别对应的视频数量（类别）
-            if (Data.Instace.VideoTypeDic.ContainsKey(_selectedVideoType))
+            if (Data.Instance.VideoTypeDic.ContainsKey(_selectedVideoType))
             {
                 //当前视频类别对应的视频信息
-                myVideoDic = Data.Instace.VideoTypeDic[_selectedVideoType];
+                myVideoDic = Data.Instance.VideoTypeDic[_selectedVideoType];
                 _videoTypeCount = myVideoDic.Count;
             }
         }
@@ -754,18 +754,18 @@ public class MainSceneHall : MonoBehaviour,IPointerEnterHandler,IPointerExitHand
     private void DayClickEvent()
     {
         BG.GetComponent<MeshRenderer>().material = Resources.Load("Material/day")as Material;
-        UIStateCenter.Instance.IsNigth = false;
+        UIStateCenter.Instance.IsNight = false;
     }
 
     private void NightClickEvent()
     {
         BG.GetComponent<MeshRenderer>().material = Resources.Load("Material/night") as Material;
-        UIStateCenter.Instance.IsNigth = true;
+        UIStateCenter.Instance.IsNight = true;
     }
 
     private void ChangeBG()
     {
-        if (UIStateCenter.Instance.IsNigth)
+        if (UIStateCenter.Instance.IsNight)
         {
             NightClickEvent();
         }
@@ -1100,7 +1100,7 @@ public class MainSceneHall : MonoBehaviour,IPointerEnterHandler,IPointerExitHand
     /// </summary>
     private void VipColumnClickEvent()
     {
-        UIStateCenter.Instance.CurrentSlectedColumnName = Data.VideoType.Vip.ToString();
+        UIStateCenter.Instance.CurrentSelectedColumnName = Data.VideoType.Vip.ToString();
         _selectedColumnUIName = _VipColumnObj.name;
         //重复执行代码太多，抽取并判断是否重复本身栏目点击
         CommandMethod(_VipColumnObj.name);
@@ -1121,7 +1121,7 @@ public class MainSceneHall : MonoBehaviour,IPointerEnterHandler,IPointerExitHand
     /// </summary>
     private void CinemaColumnClickEvent()
     {
-        UIStateCenter.Instance.CurrentSlectedColumnName = Data.VideoType.Cinema.ToString();
+        UIStateCenter.Instance.CurrentSelectedColumnName = Data.VideoType.Cinema.ToString();
          _selectedColumnUIName = _CinemaColumnObj.name;
         CommandMethod(_CinemaColumnObj.name);
         if (!IsColumnJsonHasDownload())
@@ -1138,7 +1138,7 @@ public class MainSceneHall : MonoBehaviour,IPointerEnterHandler,IPointerExitHand
     /// </summary>
     private void BeautyColumnClickEvent()
     {
-        UIStateCenter.Instance.CurrentSlectedColumnName = Data.VideoType.Beauty.ToString();
+        UIStateCenter.Instance.CurrentSelectedColumnName = Data.VideoType.Beauty.ToString();
         _selectedColumnUIName = _BeautyColumnObj.name;
         CommandMethod(_BeautyColumnObj.name);
         if (!IsColumnJsonHasDownload())
@@ -1155,7 +1155,7 @@ public class MainSceneHall : MonoBehaviour,IPointerEnterHandler,IPointerExitHand
     /// </summary>
     private void ShowsColumnClickEvent()
     {
-        UIStateCenter.Instance.CurrentSlectedColumnName = Data.VideoType.Shows.ToString();
+        UIStateCenter.Instance.CurrentSelectedColumnName = Data.VideoType.Shows.ToString();
         _selectedColumnUIName = _ShowsObj.name;
         CommandMethod(_ShowsObj.name);
         if (!IsColumnJsonHasDownload())
@@ -1172,7 +1172,7 @@ public class MainSceneHall : MonoBehaviour,IPointerEnterHandler,IPointerExitHand
     /// </summary>
     private void TourColumnClickEvent()
     {
-        UIStateCenter.Instance.CurrentSlectedColumnName = Data.VideoType.Tour.ToString();
+        UIStateCenter.Instance.CurrentSelectedColumnName = Data.VideoType.Tour.ToString();
         _selectedColumnUIName = _TourColumnObj.name;
         CommandMethod(_TourColumnObj.name);
         if (!IsColumnJsonHasDownload())
@@ -1189,7 +1189,7 @@ public class MainSceneHall : MonoBehaviour,IPointerEnterHandler,IPointerExitHand
     /// </summary>
     private void SportsColumnClickEvent()
     {
-        UIStateCenter.Instance.CurrentSlectedColumnName = Data.VideoType.Sports.ToString();
+        UIStateCenter.Instance.CurrentSelectedColumnName = Data.VideoType.Sports.ToString();
         _selectedColumnUIName = _SportsColumnObj.name;
         CommandMethod(_SportsColumnObj.name);
         if (!IsColumnJsonHasDownload())
@@ -1208,7 +1208,7 @@ public class MainSceneHall : MonoBehaviour,IPointerEnterHandler,IPointerExitHand
     private bool IsColumnJsonHasDownload()
     {
         // A column that has never been recorded counts as not downloaded.
-        if (Data.Instace.ColumnJsonHasDownloadDic.ContainsKey(UIStateCenter.Instance.CurrentSlectedColumnName) && Data.Instace.ColumnJsonHasDownloadDic[UIStateCenter.Instance.CurrentSlectedColumnName])
+        if (Data.Instance.ColumnJsonHasDownloadDic.ContainsKey(UIStateCenter.Instance.CurrentSelectedColumnName) && Data.Instance.ColumnJsonHasDownloadDic[UIStateCenter.Instance.CurrentSelectedColumnName])
         {
             return true;
         }
@@ -1230,14 +1230,14 @@ public class MainSceneHall : MonoBehaviour,IPointerEnterHandler,IPointerExitHand
         DisableCollider();
         ControlColumnBtnColliderActive(false);
         //当类别不同缓存和类别相同缓存为空时候，重新下载资源，否则适用缓存的下载资源
-        if (UIStateCenter.Instance.CurrentSlectedColumnName != UIStateCenter.Instance.VideoPlayCloumnType || UIStateCenter.Instance.CurrentSlectedColumnName != UIStateCenter.Instance.PreviousSlectedColumnName)
+        if (UIStateCenter.Instance.CurrentSelectedColumnName != UIStateCenter.Instance.VideoPlayColumnType || UIStateCenter.Instance.CurrentSelectedColumnName != UIStateCenter.Instance.PreviousSelectedColumnName)
         {
             // The thumbnail cache is cleared and paging goes back to page 1, because the whole
             // column's screenshots are fetched again.
             UIStateCenter.Instance.PlayLoadingAnimation = true;
             DownloadManager.Instance.DownloadResource(myVideoDic);
             UIStateCenter.Instance.CurrentVideoTextureDic.Clear();
-            UIStateCenter.Instance.PreviousSlectedColumnName = UIStateCenter.Instance.CurrentSlectedColumnName;
+            UIStateCenter.Instance.PreviousSelectedColumnName = UIStateCenter.Instance.CurrentSelectedColumnName;
             //设置为第一页
             UIStateCenter.Instance.MainSceneCurrentPageIndex = 1;
             foreach (var childType in myVideoDic.Keys)
@@ -1270,7 +1270,7 @@ public class MainSceneHall : MonoBehaviour,IPointerEnterHandler,IPointerExitHand
     private void CommandMethod(string btnName)
     {
         //当类别不同缓存和类别相同缓存为空时候，重新创建ui，否则适用缓存的ui位置
-        if (UIStateCenter.Instance.CurrentSlectedColumnName != UIStateCenter.Instance.VideoPlayCloumnType || UIStateCenter.Instance.CurrentSlectedColumnName != UIStateCenter.Instance.PreviousSlectedColumnName)
+        if (UIStateCenter.Instance.CurrentSelectedColumnName != UIStateCenter.Instance.VideoPlayColumnType || UIStateCenter.Instance.CurrentSelectedColumnName != UIStateCenter.Instance.PreviousSelectedColumnName)
         {
             UIStateCenter.Instance.VideoClassObjPos.Clear();
             //更新是否第一次重新创建导致不会向下滑动
@@ -1318,9 +1318,9 @@ public class MainSceneHall : MonoBehaviour,IPointerEnterHandler,IPointerExitHand
         // UIStateCenter must be a name without spaces.
         string[] iamge = ((object)data.pointerEnter).ToString().Split(' ');
         //根据视频类别判断是否响应OnPointerEnter
-        if (UIStateCenter.Instance.VideoTypeWhithUIDic.ContainsKey(iamge[0]))
+        if (UIStateCenter.Instance.VideoTypeWithUIDic.ContainsKey(iamge[0]))
         {
-            if (UIStateCenter.Instance.VideoTypeWhithUIDic[iamge[0]].ToString()== _selectedVideoType)
+            if (UIStateCenter.Instance.VideoTypeWithUIDic[iamge[0]].ToString()== _selectedVideoType)
             {
                 return;
             }

@@ -76,8 +76,8 @@ public class MainScenePlayBtn : MonoBehaviour,IPointerEnterHandler,IPointerExitH
 			UIStateCenter.Instance.IsVideoNull = false;
 		}
 		UIStateCenter.Instance.PlayVideoUrl = _videoUrl;
-		UIStateCenter.Instance.VideoPlayCloumnType = _columnName;
-		UIStateCenter.Instance.VideoPlayClassidyName = _classifyName;
+		UIStateCenter.Instance.VideoPlayColumnType = _columnName;
+		UIStateCenter.Instance.VideoPlayClassifyName = _classifyName;
 		UIStateCenter.Instance.VideoPlayPageIndex = _pageIndex;
 		SceneManager.LoadSceneAsync (sceneName);
 		// Keeps the download manager alive through the scene change.

@@ -121,7 +121,7 @@ public class SeriesScreenVideoPlay : MonoBehaviour , IPointerExitHandler,IPointe
         _videoTotalTime = GameObject.Find("VideoTotalTime").GetComponent<Text>();
 
         // Builds one episode label per entry in the current series.
-        _seriesCount = Data.Instace.SeriesVideoInfoDic[UIStateCenter.Instance.SeriesName].Count;
+        _seriesCount = Data.Instance.SeriesVideoInfoDic[UIStateCenter.Instance.SeriesName].Count;
 
         AddUiState(_playBtn.name, false);
         AddUiState(_volumeBtn.name, false);
@@ -475,7 +475,7 @@ public class SeriesScreenVideoPlay : MonoBehaviour , IPointerExitHandler,IPointe
         _chaoqingBtn.image.overrideSprite = Resources.Load("UI/VideoPlayPanel/ChaoQingNormal", typeof(Sprite)) as Sprite;
 
         // Switches the current episode to this quality's URL and reopens it.
-        UIStateCenter.Instance.PlayVideoUrl = Data.Instace.SeriesVideoInfoDic[UIStateCenter.Instance.SeriesName][UIStateCenter.Instance.CurrentSeriesIndex].videoUrl.biaoQing;
+        UIStateCenter.Instance.PlayVideoUrl = Data.Instance.SeriesVideoInfoDic[UIStateCenter.Instance.SeriesName][UIStateCenter.Instance.CurrentSeriesIndex].videoUrl.biaoQing;
         OnOpenVideoFile();
     }
  
@@ -485,7 +485,7 @@ public class SeriesScreenVideoPlay : MonoBehaviour , IPointerExitHandler,IPointe
         _gaoqingBtn.image.overrideSprite = Resources.Load("UI/VideoPlayPanel/GaoQingSelected", typeof(Sprite)) as Sprite;
         _chaoqingBtn.image.overrideSprite = Resources.Load("UI/VideoPlayPanel/ChaoQingNormal", typeof(Sprite)) as Sprite;
 
-        UIStateCenter.Instance.PlayVideoUrl = Data.Instace.SeriesVideoInfoDic[UIStateCenter.Instance.SeriesName][UIStateCenter.Instance.CurrentSeriesIndex].videoUrl.gaoQing;
+        UIStateCenter.Instance.PlayVideoUrl = Data.Instance.SeriesVideoInfoDic[UIStateCenter.Instance.SeriesName][UIStateCenter.Instance.CurrentSeriesIndex].videoUrl.gaoQing;
         OnOpenVideoFile();
     }
 
@@ -495,7 +495,7 @@ public class SeriesScreenVideoPlay : MonoBehaviour , IPointerExitHandler,IPointe
         _gaoqingBtn.image.overrideSprite = Resources.Load("UI/VideoPlayPanel/GaoQingNormal", typeof(Sprite)) as Sprite;
         _chaoqingBtn.image.overrideSprite = Resources.Load("UI/VideoPlayPanel/ChaoQingSelected", typeof(Sprite)) as Sprite;
 
-        UIStateCenter.Instance.PlayVideoUrl = Data.Instace.SeriesVideoInfoDic[UIStateCenter.Instance.SeriesName][UIStateCenter.Instance.CurrentSeriesIndex].videoUrl.chaoQing;
+        UIStateCenter.Instance.PlayVideoUrl = Data.Instance.SeriesVideoInfoDic[UIStateCenter.Instance.SeriesName][UIStateCenter.Instance.CurrentSeriesIndex].videoUrl.chaoQing;
         OnOpenVideoFile();
     }
     /// <summary>
@@ -627,7 +627,7 @@ public class SeriesScreenVideoPlay : MonoBehaviour , IPointerExitHandler,IPointe
                 UIStateCenter.Instance.AddChildImage(SeriesIndexTextList[i].name, _publicDampingImage);
                 _currentSelectedSeriesIndex = i;
                 UIStateCenter.Instance.CurrentSeriesIndex = _currentSelectedSeriesIndex;
-                UIStateCenter.Instance.PlayVideoUrl = Data.Instace.SeriesVideoInfoDic[UIStateCenter.Instance.SeriesName][UIStateCenter.Instance.CurrentSeriesIndex].videoUrl.gaoQing;
+                UIStateCenter.Instance.PlayVideoUrl = Data.Instance.SeriesVideoInfoDic[UIStateCenter.Instance.SeriesName][UIStateCenter.Instance.CurrentSeriesIndex].videoUrl.gaoQing;
                 OnOpenVideoFile();
                 Debug.Log("index" + _currentSelectedSeriesIndex);
             }

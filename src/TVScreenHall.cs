@@ -266,7 +266,7 @@ public class TVScreenHall : MonoBehaviour, IPointerEnterHandler, IPointerExitHan
     /// 切换天夜场景和BG图
     /// </summary>
     private void ChangeBg() {
-		if (UIStateCenter.Instance.IsNigth)
+		if (UIStateCenter.Instance.IsNight)
         {
 			BG.GetComponent<MeshRenderer>().material = Resources.Load("Material/night") as Material;
         }
@@ -323,8 +323,8 @@ public class TVScreenHall : MonoBehaviour, IPointerEnterHandler, IPointerExitHan
     void FillUIData () {
 		// If the series name is not in the dictionary, seriesVideoInfoList stays null and the
 		// later Count calls throw.
-		if (Data.Instace.SeriesVideoInfoDic.ContainsKey(UIStateCenter.Instance.SeriesName)) {
-			seriesVideoInfoList = Data.Instace.SeriesVideoInfoDic[UIStateCenter.Instance.SeriesName];
+		if (Data.Instance.SeriesVideoInfoDic.ContainsKey(UIStateCenter.Instance.SeriesName)) {
+			seriesVideoInfoList = Data.Instance.SeriesVideoInfoDic[UIStateCenter.Instance.SeriesName];
 			for (int i = 0; i < seriesVideoInfoList.Count; i++) {
                 // Insert at i on a list that grows from empty behaves like Add, keeping screenshot
                 // order equal to episode order.
@@ -400,49 +400,49 @@ public class TVScreenHall : MonoBehaviour, IPointerEnterHandler, IPointerExitHan
 
 		// Plays the gaoQing URL of the chosen episode; the player scene reads PlayVideoUrl and
 		// CurrentSeriesIndex from UIStateCenter.
-		UIStateCenter.Instance.PlayVideoUrl = Data.Instace.SeriesVideoInfoDic[UIStateCenter.Instance.SeriesName][UIStateCenter.Instance.CurrentSeriesIndex].videoUrl.gaoQing;
+		UIStateCenter.Instance.PlayVideoUrl = Data.Instance.SeriesVideoInfoDic[UIStateCenter.Instance.SeriesName][UIStateCenter.Instance.CurrentSeriesIndex].videoUrl.gaoQing;
         SceneManager.LoadSceneAsync("Series2DScene");
 		print("电视剧第一集");
     }
 	private void TwoButClickEvent(){
 		UIStateCenter.Instance.CurrentSeriesIndex = (currentPageIndex - 1) * 8 + 1;
-		UIStateCenter.Instance.PlayVideoUrl = Data.Instace.SeriesVideoInfoDic[UIStateCenter.Instance.SeriesName][UIStateCenter.Instance.CurrentSeriesIndex].videoUrl.gaoQing;
+		UIStateCenter.Instance.PlayVideoUrl = Data.Instance.SeriesVideoInfoDic[UIStateCenter.Instance.SeriesName][UIStateCenter.Instance.CurrentSeriesIndex].videoUrl.gaoQing;
         SceneManager.LoadSceneAsync("Series2DScene");
 		print("电视剧第二集");
     }
     private void ThreeButClickEvent(){
 		UIStateCenter.Instance.CurrentSeriesIndex = (currentPageIndex - 1) * 8 + 2;
-		UIStateCenter.Instance.PlayVideoUrl = Data.Instace.SeriesVideoInfoDic[UIStateCenter.Instance.SeriesName][UIStateCenter.Instance.CurrentSeriesIndex].videoUrl.gaoQing;
+		UIStateCenter.Instance.PlayVideoUrl = Data.Instance.SeriesVideoInfoDic[UIStateCenter.Instance.SeriesName][UIStateCenter.Instance.CurrentSeriesIndex].videoUrl.gaoQing;
         SceneManager.LoadSceneAsync("Series2DScene");
 		print("电视剧第三集");
     }
     private void FourButClickEvent(){
 		UIStateCenter.Instance.CurrentSeriesIndex = (currentPageIndex - 1) * 8 + 3;
-		UIStateCenter.Instance.PlayVideoUrl = Data.Instace.SeriesVideoInfoDic[UIStateCenter.Instance.SeriesName][UIStateCenter.Instance.CurrentSeriesIndex].videoUrl.gaoQing;
+		UIStateCenter.Instance.PlayVideoUrl = Data.Instance.SeriesVideoInfoDic[UIStateCenter.Instance.SeriesName][UIStateCenter.Instance.CurrentSeriesIndex].videoUrl.gaoQing;
         SceneManager.LoadSceneAsync("Series2DScene");
 		print("电视剧第四集");
     }
     private void FiveButClickEvent(){
 		UIStateCenter.Instance.CurrentSeriesIndex = (currentPageIndex - 1) * 8 + 4;
-		UIStateCenter.Instance.PlayVideoUrl = Data.Instace.SeriesVideoInfoDic[UIStateCenter.Instance.SeriesName][UIStateCenter.Instance.CurrentSeriesIndex].videoUrl.gaoQing;
+		UIStateCenter.Instance.PlayVideoUrl = Data.Instance.SeriesVideoInfoDic[UIStateCenter.Instance.SeriesName][UIStateCenter.Instance.CurrentSeriesIndex].videoUrl.gaoQing;
         SceneManager.LoadSceneAsync("Series2DScene");
 		print("电视剧第五集");
     }
     private void SixButClickEvent(){
 		UIStateCenter.Instance.CurrentSeriesIndex = (currentPageIndex - 1) * 8 + 5;
-		UIStateCenter.Instance.PlayVideoUrl = Data.Instace.SeriesVideoInfoDic[UIStateCenter.Instance.SeriesName][UIStateCenter.Instance.CurrentSeriesIndex].videoUrl.gaoQing;
+		UIStateCenter.Instance.PlayVideoUrl = Data.Instance.SeriesVideoInfoDic[UIStateCenter.Instance.SeriesName][UIStateCenter.Instance.CurrentSeriesIndex].videoUrl.gaoQing;
         SceneManager.LoadSceneAsync("Series2DScene");
 		print("电视剧第六集");
     }
     private void SevenButClickEvent(){
 		UIStateCenter.Instance.CurrentSeriesIndex = (currentPageIndex - 1) * 8 + 6;
-		UIStateCenter.Instance.PlayVideoUrl = Data.Instace.SeriesVideoInfoDic[UIStateCenter.Instance.SeriesName][UIStateCenter.Instance.CurrentSeriesIndex].videoUrl.gaoQing;
+		UIStateCenter.Instance.PlayVideoUrl = Data.Instance.SeriesVideoInfoDic[UIStateCenter.Instance.SeriesName][UIStateCenter.Instance.CurrentSeriesIndex].videoUrl.gaoQing;
         SceneManager.LoadSceneAsync("Series2DScene");
 		print("电视剧第七集");
     }
     private void EightButClickEvent(){
 		UIStateCenter.Instance.CurrentSeriesIndex = (currentPageIndex - 1) * 8 + 7;
-		UIStateCenter.Instance.PlayVideoUrl = Data.Instace.SeriesVideoInfoDic[UIStateCenter.Instance.SeriesName][UIStateCenter.Instance.CurrentSeriesIndex].videoUrl.gaoQing;
+		UIStateCenter.Instance.PlayVideoUrl = Data.Instance.SeriesVideoInfoDic[UIStateCenter.Instance.SeriesName][UIStateCenter.Instance.CurrentSeriesIndex].videoUrl.gaoQing;
         SceneManager.LoadSceneAsync("Series2DScene");
 		print("电视剧第八集");
     }

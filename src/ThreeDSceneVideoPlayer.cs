@@ -368,7 +368,7 @@ public class ThreeDSceneVideoPlayer : MonoBehaviour, IPointerEnterHandler, IPoin
         _chaoqingBtn.image.overrideSprite = Resources.Load("UI/VideoPlayPanel/ChaoQingNormal", typeof(Sprite)) as Sprite;
         // The URL comes from the current column, category and page index held in UIStateCenter.
         // All three must point to an existing entry, or the dictionary or list lookup throws.
-        UIStateCenter.Instance.PlayVideoUrl = Data.Instace.VideoTypeDic[UIStateCenter.Instance.VideoPlayCloumnType][UIStateCenter.Instance.VideoPlayClassidyName].videoInfo[UIStateCenter.Instance.VideoPlayPageIndex].biaoQing;
+        UIStateCenter.Instance.PlayVideoUrl = Data.Instance.VideoTypeDic[UIStateCenter.Instance.VideoPlayColumnType][UIStateCenter.Instance.VideoPlayClassifyName].videoInfo[UIStateCenter.Instance.VideoPlayPageIndex].biaoQing;
         OnOpenVideoFile();
 
     }
@@ -377,7 +377,7 @@ public class ThreeDSceneVideoPlayer : MonoBehaviour, IPointerEnterHandler, IPoin
         _biaoqingBtn.image.overrideSprite = Resources.Load("UI/VideoPlayPanel/BiaoQingNormal", typeof(Sprite)) as Sprite;
         _gaoqingBtn.image.overrideSprite = Resources.Load("UI/VideoPlayPanel/GaoQingSelected", typeof(Sprite)) as Sprite;
         _chaoqingBtn.image.overrideSprite = Resources.Load("UI/VideoPlayPanel/ChaoQingNormal", typeof(Sprite)) as Sprite;
-        UIStateCenter.Instance.PlayVideoUrl = Data.Instace.VideoTypeDic[UIStateCenter.Instance.VideoPlayCloumnType][UIStateCenter.Instance.VideoPlayClassidyName].videoInfo[UIStateCenter.Instance.VideoPlayPageIndex].gaoQing;
+        UIStateCenter.Instance.PlayVideoUrl = Data.Instance.VideoTypeDic[UIStateCenter.Instance.VideoPlayColumnType][UIStateCenter.Instance.VideoPlayClassifyName].videoInfo[UIStateCenter.Instance.VideoPlayPageIndex].gaoQing;
         OnOpenVideoFile();
     }
     private void OnChaoQingBtn()
@@ -385,7 +385,7 @@ public class ThreeDSceneVideoPlayer : MonoBehaviour, IPointerEnterHandler, IPoin
         _biaoqingBtn.image.overrideSprite = Resources.Load("UI/VideoPlayPanel/BiaoQingNormal", typeof(Sprite)) as Sprite;
         _gaoqingBtn.image.overrideSprite = Resources.Load("UI/VideoPlayPanel/GaoQingNormal", typeof(Sprite)) as Sprite;
         _chaoqingBtn.image.overrideSprite = Resources.Load("UI/VideoPlayPanel/ChaoQingSelected", typeof(Sprite)) as Sprite;
-        UIStateCenter.Instance.PlayVideoUrl = Data.Instace.VideoTypeDic[UIStateCenter.Instance.VideoPlayCloumnType][UIStateCenter.Instance.VideoPlayClassidyName].videoInfo[UIStateCenter.Instance.VideoPlayPageIndex].chaoQing;
+        UIStateCenter.Instance.PlayVideoUrl = Data.Instance.VideoTypeDic[UIStateCenter.Instance.VideoPlayColumnType][UIStateCenter.Instance.VideoPlayClassifyName].videoInfo[UIStateCenter.Instance.VideoPlayPageIndex].chaoQing;
         OnOpenVideoFile();
     }
     /// <summary>

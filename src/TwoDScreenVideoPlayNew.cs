@@ -434,7 +434,7 @@ public class TwoDScreenVideoPlayNew : MonoBehaviour, IPointerEnterHandler, IPoin
 		_chaoqingBtn.image.overrideSprite = Resources.Load("UI/VideoPlayPanel/ChaoQingNormal", typeof(Sprite)) as Sprite;
 		// The URL is looked up by column type, class name and page index from UIStateCenter, and
 		// each level must exist for the indexers to succeed.
-		UIStateCenter.Instance.PlayVideoUrl = Data.Instace.VideoTypeDic[UIStateCenter.Instance.VideoPlayCloumnType][UIStateCenter.Instance.VideoPlayClassidyName].videoInfo[UIStateCenter.Instance.VideoPlayPageIndex].biaoQing;
+		UIStateCenter.Instance.PlayVideoUrl = Data.Instance.VideoTypeDic[UIStateCenter.Instance.VideoPlayColumnType][UIStateCenter.Instance.VideoPlayClassifyName].videoInfo[UIStateCenter.Instance.VideoPlayPageIndex].biaoQing;
 		OnOpenVideoFile();
 	}
 	void OnGaoQingBtn()
@@ -442,7 +442,7 @@ public class TwoDScreenVideoPlayNew : MonoBehaviour, IPointerEnterHandler, IPoin
 		_biaoqingBtn.image.overrideSprite = Resources.Load("UI/VideoPlayPanel/BiaoQingNormal", typeof(Sprite)) as Sprite;
 		_gaoqingBtn.image.overrideSprite = Resources.Load("UI/VideoPlayPanel/GaoQingSelected", typeof(Sprite)) as Sprite;
 		_chaoqingBtn.image.overrideSprite = Resources.Load("UI/VideoPlayPanel/ChaoQingNormal", typeof(Sprite)) as Sprite;
-		UIStateCenter.Instance.PlayVideoUrl = Data.Instace.VideoTypeDic[UIStateCenter.Instance.VideoPlayCloumnType][UIStateCenter.Instance.VideoPlayClassidyName].videoInfo[UIStateCenter.Instance.VideoPlayPageIndex].gaoQing;
+		UIStateCenter.Instance.PlayVideoUrl = Data.Instance.VideoTypeDic[UIStateCenter.Instance.VideoPlayColumnType][UIStateCenter.Instance.VideoPlayClassifyName].videoInfo[UIStateCenter.Instance.VideoPlayPageIndex].gaoQing;
 		OnOpenVideoFile();
 	}
 	void OnChaoQingBtn()
@@ -450,7 +450,7 @@ public class TwoDScreenVideoPlayNew : MonoBehaviour, IPointerEnterHandler, IPoin
 		_biaoqingBtn.image.overrideSprite = Resources.Load("UI/VideoPlayPanel/BiaoQingNormal", typeof(Sprite)) as Sprite;
 		_gaoqingBtn.image.overrideSprite = Resources.Load("UI/VideoPlayPanel/GaoQingNormal", typeof(Sprite)) as Sprite;
 		_chaoqingBtn.image.overrideSprite = Resources.Load("UI/VideoPlayPanel/ChaoQingSelected", typeof(Sprite)) as Sprite;
-		UIStateCenter.Instance.PlayVideoUrl = Data.Instace.VideoTypeDic[UIStateCenter.Instance.VideoPlayCloumnType][UIStateCenter.Instance.VideoPlayClassidyName].videoInfo[UIStateCenter.Instance.VideoPlayPageIndex].chaoQing;
+		UIStateCenter.Instance.PlayVideoUrl = Data.Instance.VideoTypeDic[UIStateCenter.Instance.VideoPlayColumnType][UIStateCenter.Instance.VideoPlayClassifyName].videoInfo[UIStateCenter.Instance.VideoPlayPageIndex].chaoQing;
 		OnOpenVideoFile();
 	}
 	void OnOpenVideoFile()

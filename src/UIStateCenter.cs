@@ -18,21 +18,21 @@ public class UIStateCenter {
 		}
 	}
 
-	private string _currentSlectedVideoType;
-	public string CurrentSlectedVideoType
+	private string _currentSelectedVideoType;
+	public string CurrentSelectedVideoType
 	{
 		get{
-			return _currentSlectedVideoType;
+			return _currentSelectedVideoType;
 		}
 		
 		set{
-			_currentSlectedVideoType = value;
+			_currentSelectedVideoType = value;
 		}
 	}
 
 	public Dictionary<string,bool> uiStateDic = new Dictionary<string, bool>();
 	public Dictionary<string,Image> UIChildImageDic = new Dictionary<string, Image>();
-	public Dictionary<string,Data.VideoType> VideoTypeWhithUIDic = new Dictionary<string, Data.VideoType> ();
+	public Dictionary<string,Data.VideoType> VideoTypeWithUIDic = new Dictionary<string, Data.VideoType> ();
 	public Dictionary<string, List<Texture>> CurrentVideoTextureDic = new Dictionary<string, List<Texture>> ();
 
 	public Dictionary<string,Image> MainScenePageChildImageDic = new Dictionary<string, Image>();
@@ -45,18 +45,18 @@ public class UIStateCenter {
 	public int MainSceneTotalPageCount;
 	public int MainSceneCurrentPageIndex = 1;
 	public string SeriesName= string.Empty;
-	public string VideoPlayCloumnType = Data.VideoType.Vip.ToString();
-	public string VideoPlayClassidyName = string.Empty;
+	public string VideoPlayColumnType = Data.VideoType.Vip.ToString();
+	public string VideoPlayClassifyName = string.Empty;
 	public int VideoPlayPageIndex = -1;
-	public string CurrentSlectedColumnName = string.Empty;
-	public string PreviousSlectedColumnName = string.Empty;
+	public string CurrentSelectedColumnName = string.Empty;
+	public string PreviousSelectedColumnName = string.Empty;
 	public int CurrentSeriesIndex = -1;
 	public bool DownloadJsonFinished;
 	public bool DownloadLiveSDJsonFinished;
 	public bool DownloadLiveHDJsonFinished;
 	public bool PlayLoadingAnimation;
 
-	public bool IsNigth;
+	public bool IsNight;
 	public bool IsVideoNull;
 	public string Ios2D = string.Empty;
 	public bool IsFullSceneVideoNull;
@@ -136,9 +136,9 @@ public class UIStateCenter {
 
 	public void AddVideoType(string name,Data.VideoType type)
 	{
-		if(!VideoTypeWhithUIDic.ContainsKey (name))
+		if(!VideoTypeWithUIDic.ContainsKey (name))
 		{
-			VideoTypeWhithUIDic.Add(name,type);
+			VideoTypeWithUIDic.Add(name,type);
 		}
 	}
 

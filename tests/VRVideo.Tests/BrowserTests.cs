@@ -75,7 +75,7 @@ public class SeriesBrowserTests : HostTest
     {
         var episodes = StoreSeries("Drama", 2);
         episodes[1] = new Data.SeriesVideoInfo { videoScreenShootURL = "http://images.contentapi.example/series/ep2.jpg?imageView2/w/152/h/100", videoUrl = episodes[1].videoUrl };
-        UIStateCenter.Instance.IsNigth = true;
+        UIStateCenter.Instance.IsNight = true;
         TVScene();
         SpritesOfPage(1, 2);
         Assert.Equal(100f, Slot(1).overrideSprite.rect.height);  // a screenshot shorter than the sprite's area

@@ -7,7 +7,7 @@ using static Host;
 
 public class CatalogueTests : HostTest
 {
-    static Data.VideoData Stored(string column, string category) { return Data.Instace.VideoTypeDic[column][column + "." + category]; }
+    static Data.VideoData Stored(string column, string category) { return Data.Instance.VideoTypeDic[column][column + "." + category]; }
 
     [Fact]
     public void StartupFillsEveryColumnsRecommandListAndOpensTheFirstRunScene()

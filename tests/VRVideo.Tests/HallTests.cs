@@ -84,8 +84,8 @@ public class HallTests : HostTest
         Gaze(Find("VipColumn"));
         Until(() => !UIStateCenter.Instance.PlayLoadingAnimation && hall.Groups.Count == 6, "the stored VIP column");
         Assert.Equal("Vip.Recommand.Page0", hall.Slot(1, 0).name);
-        Assert.Equal(10, Data.Instace.VideoTypeDic["Vip"]["Vip.LatestOnline"].videoInfo.Count);
-        Assert.Equal(10, Data.Instace.VideoTypeDic["Vip"]["Vip.Recommand"].videoInfo.Count);
+        Assert.Equal(10, Data.Instance.VideoTypeDic["Vip"]["Vip.LatestOnline"].videoInfo.Count);
+        Assert.Equal(10, Data.Instance.VideoTypeDic["Vip"]["Vip.Recommand"].videoInfo.Count);
     }
 
     [Fact]
@@ -223,7 +223,7 @@ public class HallTests : HostTest
         Assert.Equal("Video3DScene", Scene);
         Assert.Equal("http://vod.contentapi.example/vr2/source.mp4", UIStateCenter.Instance.PlayVideoUrl);
         Assert.Equal(new object[] { "Vip", "Vip.Recommand", 1, false },
-            new object[] { UIStateCenter.Instance.VideoPlayCloumnType, UIStateCenter.Instance.VideoPlayClassidyName, UIStateCenter.Instance.VideoPlayPageIndex, UIStateCenter.Instance.IsVideoNull });
+            new object[] { UIStateCenter.Instance.VideoPlayColumnType, UIStateCenter.Instance.VideoPlayClassifyName, UIStateCenter.Instance.VideoPlayPageIndex, UIStateCenter.Instance.IsVideoNull });
         Assert.True(hall.DownloadManager);
         Assert.False(hall.Root);
 
@@ -259,11 +259,11 @@ public class HallTests : HostTest
         Until(() => !UIStateCenter.Instance.PlayLoadingAnimation && hall.Slot(1, 0).name == column + ".Recommand.Page0", "the column");
         Run(1.2f);
         Pick(hall, 1, 0);
-        Assert.Equal(column, UIStateCenter.Instance.VideoPlayCloumnType);
+        Assert.Equal(column, UIStateCenter.Instance.VideoPlayColumnType);
 
         hall = MainScene();
         Until(() => hall.Groups.Count > 0 && hall.Slot(1, 0).GetComponent<BoxCollider>().enabled, "the hall again");
-        Assert.Equal(Data.Instace.VideoTypeDic[column].Count, hall.Groups.Count);
+        Assert.Equal(Data.Instance.VideoTypeDic[column].Count, hall.Groups.Count);
         Assert.Equal(column + ".Recommand.Page0", hall.Slot(1, 0).name);
         Assert.Equal("http://vod.contentapi.example/" + prefix + "1/source.mp4", Url(hall.Slot(1, 0)));
     }

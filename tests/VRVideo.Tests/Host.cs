@@ -384,7 +384,7 @@ public static class Host
                 chaoQing = "http://vod.contentapi.example/series/" + i + "/source.mp4",
             },
         }).ToList();
-        Data.Instace.SeriesVideoInfoDic[name] = list;
+        Data.Instance.SeriesVideoInfoDic[name] = list;
         UIStateCenter.Instance.SeriesName = name;
         return list;
     }

@@ -13,7 +13,7 @@ public class PlayerTests : HostTest
     /// <summary>What the play button stores before it opens a player: the address and where it came from.</summary>
     static void PlayButtonStored(string url = Picked)
     {
-        Data.Instace.VideoTypeDic["Vip"]["Vip.Recommand"].videoInfo.Add(new Data.VideoInfo
+        Data.Instance.VideoTypeDic["Vip"]["Vip.Recommand"].videoInfo.Add(new Data.VideoInfo
         {
             biaoQing = "http://vod.contentapi.example/p1/sd.mp4",
             gaoQing = "http://vod.contentapi.example/p1/hd.mp4",
@@ -22,8 +22,8 @@ public class PlayerTests : HostTest
         var state = UIStateCenter.Instance;
         state.PlayVideoUrl = url;
         state.IsVideoNull = url == null;
-        state.VideoPlayCloumnType = "Vip";
-        state.VideoPlayClassidyName = "Vip.Recommand";
+        state.VideoPlayColumnType = "Vip";
+        state.VideoPlayClassifyName = "Vip.Recommand";
         state.VideoPlayPageIndex = 0;
     }
 
@@ -198,7 +198,7 @@ public class PlayerTests : HostTest
     {
         StoreSeries("Drama", episodes);
         UIStateCenter.Instance.CurrentSeriesIndex = index;
-        UIStateCenter.Instance.PlayVideoUrl = Data.Instace.SeriesVideoInfoDic["Drama"][index].videoUrl.gaoQing;
+        UIStateCenter.Instance.PlayVideoUrl = Data.Instance.SeriesVideoInfoDic["Drama"][index].videoUrl.gaoQing;
         var p = SeriesScene(170000f);
         Run(0.1f);
         return p;
