@@ -21,12 +21,12 @@ public class DownloadAssetJson : MonoBehaviour
     private List<string> currentDownloadClassifyIdList = new List<string>();
     private bool isDownloadAssets = false;
 
-    private bool isDwonloadAssetsFinished = false;
+    private bool isDownloadAssetsFinished = false;
     private int downloadAssetsCount = 0;
 
     private string currentColumnName;
 
-    private List<string> downloadedClassidyRecord = new List<string>();
+    private List<string> downloadedClassifyRecord = new List<string>();
     public static DownloadAssetJson Instance;
     void Awake()
     {
@@ -53,9 +53,9 @@ public class DownloadAssetJson : MonoBehaviour
             }
         }
 
-        if (isDwonloadAssetsFinished)
+        if (isDownloadAssetsFinished)
         {
-            isDwonloadAssetsFinished = false;
+            isDownloadAssetsFinished = false;
             UIStateCenter.Instance.DownloadJsonFinished = true;
         }
     }
@@ -67,10 +67,10 @@ public class DownloadAssetJson : MonoBehaviour
     /// </summary>
     public void DownloadJsonData(string columnId)
     {
-        downloadedClassidyRecord.Clear();
+        downloadedClassifyRecord.Clear();
         currentDownloadClassifyIdList.Clear();
         downloadAssetsCount = 0;
-        classifyIdDic.Clear(); ;
+        classifyIdDic.Clear();
         StartCoroutine(FindClassify(columnId));
 
         // Read after StartCoroutine, but the coroutine first yields on the request, so
@@ -99,7 +99,6 @@ public class DownloadAssetJson : MonoBehaviour
         if (string.IsNullOrEmpty(www.error))
         {
             string data = www.text;
-            findClassify = new FindNewClassify();
             findClassify = JsonMapper.ToObject<FindNewClassify>(data);
             for (int i = 0; i < findClassify.rows.data.classifys.Count; i++)
             {
@@ -120,7 +119,7 @@ public class DownloadAssetJson : MonoBehaviour
             isDownloadAssets = true;
             if (currentDownloadClassifyIdList.Count == 0)
             {
-                isDwonloadAssetsFinished = true;
+                isDownloadAssetsFinished = true;
             }
         }
     }
@@ -147,15 +146,14 @@ public class DownloadAssetJson : MonoBehaviour
         {
             string data = www.text;
             Debug.Log("json" + www.text);
-            FindChlidColumnContent findContent = new FindChlidColumnContent();
-            findContent = JsonMapper.ToObject<FindChlidColumnContent>(data);
+            FindChildColumnContent findContent = JsonMapper.ToObject<FindChildColumnContent>(data);
             // Every response counts once, matched against the number of distinct categories; the
             // flag is read in Update, after this response has been stored below.
             downloadAssetsCount++;
             Debug.Log("downloadAssetsCount:" + downloadAssetsCount);
             if (downloadAssetsCount >= currentDownloadClassifyIdList.Count)
             {
-                isDwonloadAssetsFinished = true;
+                isDownloadAssetsFinished = true;
             }
             // Category names are stored as "column.category"; only names found in
             // VideoTypeConvertDic are filled, but unknown ones still count towards completion.
@@ -165,11 +163,11 @@ public class DownloadAssetJson : MonoBehaviour
                 string subType = Data.Instance.VideoTypeConvertDic[classifyIdDic[classifyId]];
                 // Two category ids can map to the same subType; the second response is skipped so
                 // the entries are not added twice. It has been counted above.
-                if (downloadedClassidyRecord.Contains(subType))
+                if (downloadedClassifyRecord.Contains(subType))
                 {
                     yield break;
                 }
-                downloadedClassidyRecord.Add(subType);
+                downloadedClassifyRecord.Add(subType);
 
                 for (int i = 0; i < findContent.rows.data.contents.Count; i++)
                 {

@@ -44,7 +44,7 @@ public class DownloadColumnJson : MonoBehaviour
                 {
                     using (AndroidJavaObject jo = jc.GetStatic<AndroidJavaObject>("currentActivity"))
                     {
-                        jo.Call("BackToMenu", new object[1] { "msg" });
+                        jo.Call("BackToMenu", "msg");
                     }
                 }
             }
@@ -106,8 +106,7 @@ public class DownloadColumnJson : MonoBehaviour
         {
             string data = www.text;
             Debug.Log("json" + data);
-            FindNewColumn findColumn = new FindNewColumn();
-            findColumn = JsonMapper.ToObject<FindNewColumn>(data);
+            FindNewColumn findColumn = JsonMapper.ToObject<FindNewColumn>(data);
 
 
             foreach (ColumnData column in findColumn.rows.data.columns)
@@ -155,8 +154,7 @@ public class DownloadColumnJson : MonoBehaviour
         {
             string data = www.text;
             Debug.Log("json" + www.text);
-            FindChlidColumnContent findContent = new FindChlidColumnContent();
-            findContent = JsonMapper.ToObject<FindChlidColumnContent>(data);
+            FindChildColumnContent findContent = JsonMapper.ToObject<FindChildColumnContent>(data);
             if (Data.Instance.VideoTypeConvertDic.ContainsKey(UIStateCenter.Instance.ColumnIdDic[recommandId]))
             {
                 string type = Data.Instance.VideoTypeConvertDic[UIStateCenter.Instance.ColumnIdDic[recommandId]];
@@ -228,9 +226,7 @@ public class DownloadColumnJson : MonoBehaviour
         using (System.IO.FileStream fs = new System.IO.FileStream(path, System.IO.FileMode.Open, System.IO.FileAccess.Read))
         using (System.IO.StreamReader sr = new System.IO.StreamReader(fs))
         {
-            string content = string.Empty;
-            content = sr.ReadLine();
-            return content;
+            return sr.ReadLine();
         }
     }
 }

@@ -30,8 +30,8 @@ public class DownloadManager : MonoBehaviour
 
     private int textureLoadCount = 0;
 
-    private string DefultImageUrl = "http://images.contentapi.example/default/moren.png";
-    public bool DownloadTextureininshed;
+    private string DefaultImageUrl = "http://images.contentapi.example/default/moren.png";
+    public bool DownloadTextureFinished;
 
     public bool UpdateTextureFinished = false;
 
@@ -52,9 +52,9 @@ public class DownloadManager : MonoBehaviour
 
     private int loadGroup_1 = 0;
 
-    private int loadtexturecCountOne = 0;
+    private int loadTextureCountOne = 0;
 
-    private int loadtextureCountTwo = 0;
+    private int loadTextureCountTwo = 0;
 
     private int loadIndex_one = -1;
 
@@ -125,7 +125,7 @@ public class DownloadManager : MonoBehaviour
         // stay idle until the next DownloadResource.
         if(loadIndex_two>=DownloadTaskListType.Count && loadIndex_one>=loadGroup_1)
         {
-            DownloadTextureininshed = true;
+            DownloadTextureFinished = true;
 
             loadIndex_one = -1;
             loadIndex_two = -1;
@@ -135,22 +135,22 @@ public class DownloadManager : MonoBehaviour
 
     private void InitTextureList_one()
     {
-        Texture temp = (Texture)Resources.Load("UI/TitleTexture/Default") as Texture;
+        Texture defaultTexture = Resources.Load("UI/TitleTexture/Default") as Texture;
         // The list is emptied first, so it holds just the four defaults whatever it held before.
         TextureList_one.Clear();
         for (int i = 0; i < 4; i++)
         {
-            TextureList_one.Insert(i, temp);
+            TextureList_one.Insert(i, defaultTexture);
         }
     }
 
     private void InitTextureList_two()
     {
-        Texture temp = (Texture)Resources.Load("UI/TitleTexture/Default") as Texture;
+        Texture defaultTexture = Resources.Load("UI/TitleTexture/Default") as Texture;
         TextureList_two.Clear();
         for (int i = 0; i < 4; i++)
         {
-            TextureList_two.Insert(i, temp);
+            TextureList_two.Insert(i, defaultTexture);
         }
     }
 
@@ -170,7 +170,7 @@ public class DownloadManager : MonoBehaviour
         DownloadTaskList.Clear();
         DownloadTaskListType.Clear();
         TextureResourceDic.Clear();
-        DownloadTextureininshed = false;
+        DownloadTextureFinished = false;
         // Four thumbnails are expected per video type.
         MaxTextureCount = videoDic.Count * 4;
 
@@ -220,7 +220,7 @@ public class DownloadManager : MonoBehaviour
             // caller's data.
             if (textureUrl[i] == string.Empty)
             {
-                textureUrl[i] = DefultImageUrl;
+                textureUrl[i] = DefaultImageUrl;
             }
             // Only the first four links are loaded; slots past count keep the default texture.
             StartCoroutine(DownloadTexture_one(textureUrl[i], i, count));
@@ -247,7 +247,7 @@ public class DownloadManager : MonoBehaviour
         {
             if (textureUrl[i] == string.Empty)
             {
-                textureUrl[i] = DefultImageUrl;
+                textureUrl[i] = DefaultImageUrl;
             }
             StartCoroutine(DownloadTexture_two(textureUrl[i], i, count));
         }
@@ -282,17 +282,16 @@ public class DownloadManager : MonoBehaviour
             end = begin + lastPageItemCount - 1;
             length = lastPageItemCount;
         }
-        int count = 0;
         for (int i = begin; i <= end; i++)
         {
             // Maps an item to its slot on the page; with 4 per page, item 6 on page 2 gives 6 - 4 = 2.
-            count = i - begin;
+            int slot = i - begin;
             if (urlArray[i] == string.Empty)
             {
-                urlArray[i] = DefultImageUrl;
+                urlArray[i] = DefaultImageUrl;
 
             }
-            StartCoroutine(UpdateTexture(length, count, urlArray[i], isLoadTexture));
+            StartCoroutine(UpdateTexture(length, slot, urlArray[i], isLoadTexture));
         }
 
     }
@@ -318,11 +317,11 @@ public class DownloadManager : MonoBehaviour
         }
         // A failed request keeps the slot's default texture but still counts. A batch ends after
         // four loads or after as many loads as were started, whichever comes first.
-        loadtexturecCountOne++;
-        if (loadtexturecCountOne == 4 || loadtexturecCountOne == maxCount)
+        loadTextureCountOne++;
+        if (loadTextureCountOne == 4 || loadTextureCountOne == maxCount)
         {
             currentDownloadFinished_one = true;
-            loadtexturecCountOne = 0;
+            loadTextureCountOne = 0;
         }
 
     }
@@ -343,11 +342,11 @@ public class DownloadManager : MonoBehaviour
             Debug.Log("ERROR" + www.error);
             Debug.Log("Url" + textureUrl);
         }
-        loadtextureCountTwo++;
-        if (loadtextureCountTwo == 4 || loadtextureCountTwo == maxCount)
+        loadTextureCountTwo++;
+        if (loadTextureCountTwo == 4 || loadTextureCountTwo == maxCount)
         {
             currentDownloadFinished_two = true;
-            loadtextureCountTwo = 0;
+            loadTextureCountTwo = 0;
         }
 
     }

@@ -129,7 +129,7 @@ public class DownloadSeries : MonoBehaviour
         }
         for (int i = startPosterIndex; i <= lastPosterIndex; i++)
         {
-            StartCoroutine(UpdataSeriesPosterTexture(posterCount, i - startPosterIndex, list.singleSeriesList[i].seriesPosterUrl));
+            StartCoroutine(UpdateSeriesPosterTexture(posterCount, i - startPosterIndex, list.singleSeriesList[i].seriesPosterUrl));
         }
     }
     /// <summary>
@@ -214,7 +214,7 @@ public class DownloadSeries : MonoBehaviour
     /// <param name="index"></param>
     /// <param name="textureUrl"></param>
     /// <returns></returns>
-    IEnumerator UpdataSeriesPosterTexture(int length, int index, string textureUrl)
+    IEnumerator UpdateSeriesPosterTexture(int length, int index, string textureUrl)
     {
         WWW www = new WWW(textureUrl);
         yield return www;

@@ -119,7 +119,7 @@ public class JsonHD : MonoBehaviour
     DateTime startTime;
     private string Source;
     private long SeqNo;
-    private string apiketSN=string.Empty;
+    private string apiKeySN=string.Empty;
     private string Version = "1.8";
     private string requestAndroidUrl = @"http://www.tv-service.example/api/app/android/livelist?";
     private string requestIOSUrl= @"http://www.tv-service.example/api/app/ios/livelist?";
@@ -127,7 +127,7 @@ public class JsonHD : MonoBehaviour
     private bool DownLoadFinishedSecond;
     private Dictionary<string, string> livePicClassifyDic = new Dictionary<string, string>();
     private bool downloadFinishedThird;
-    private Dictionary<string, string> requestRrlHDDic = new Dictionary<string, string>();
+    private Dictionary<string, string> requestUrlHDDic = new Dictionary<string, string>();
     private Dictionary<string, string> returnUrlHDDic = new Dictionary<string, string>();
     private Dictionary<string, string> YSDic = new Dictionary<string, string>();
 
@@ -171,14 +171,13 @@ public class JsonHD : MonoBehaviour
         // TerminalSN is hashed in place, so every call to InitAndroid or InitIos hashes the
         // previous hash again and changes the value sent.
         TerminalSN = StringToMD5Hash(TerminalSN);
-        apiketSN = api_keyandroid + TerminalSN;
+        apiKeySN = api_keyandroid + TerminalSN;
         // Source is MD5(MD5(api key + hashed TerminalSN) + TimeStamp), so SeqNo, TimeStamp and
         // TerminalSN in the query must be the same values used here.
-        var KeySN = StringToMD5Hash(apiketSN);
+        var KeySN = StringToMD5Hash(apiKeySN);
         startTime = TimeZone.CurrentTimeZone.ToLocalTime(new DateTime(1970, 1, 1));
         TimeStamp = (long)(DateTime.Now - startTime).TotalSeconds;
-        var temp = KeySN + TimeStamp;
-        Source = StringToMD5Hash(temp);
+        Source = StringToMD5Hash(KeySN + TimeStamp);
         // The query is appended to the field itself, so calling this a second time appends a
         // second set of parameters.
         requestAndroidUrl = requestAndroidUrl + "SeqNo=" + SeqNo.ToString() + "&Version=" + Version + "&TerminalSN=" + TerminalSN + "&Source=" + Source + "&TimeStamp=" + TimeStamp;
@@ -187,12 +186,11 @@ public class JsonHD : MonoBehaviour
     {
         SeqNo = (long)(DateTime.UtcNow - new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc)).TotalMilliseconds;
         TerminalSN = StringToMD5Hash(TerminalSN);
-        apiketSN = api_keyios + TerminalSN;
-        var KeySN = StringToMD5Hash(apiketSN);
+        apiKeySN = api_keyios + TerminalSN;
+        var KeySN = StringToMD5Hash(apiKeySN);
         startTime = TimeZone.CurrentTimeZone.ToLocalTime(new DateTime(1970, 1, 1));
         TimeStamp = (long)(DateTime.Now - startTime).TotalSeconds;
-        var temp = KeySN + TimeStamp;
-        Source = StringToMD5Hash(temp);
+        Source = StringToMD5Hash(KeySN + TimeStamp);
         requestIOSUrl = requestIOSUrl + "SeqNo=" + SeqNo.ToString() + "&Version=" + Version + "&TerminalSN=" + TerminalSN + "&Source=" + Source + "&TimeStamp=" + TimeStamp;
     }
     // Update is called once per frame
@@ -233,8 +231,7 @@ public class JsonHD : MonoBehaviour
         if (string.IsNullOrEmpty(www.error))
         {
             string text = www.text;
-            JsonDateLive data = new JsonDateLive();
-            data = JsonMapper.ToObject<JsonDateLive>(text);
+            JsonDateLive data = JsonMapper.ToObject<JsonDateLive>(text);
             // Dictionary.Add throws if two categories share a name. Each detail URL reuses the
             // same SeqNo, Source and TimeStamp signature.
             foreach (var item in data.data)
@@ -258,14 +255,13 @@ public class JsonHD : MonoBehaviour
         if (string.IsNullOrEmpty(www.error))
         {
             string text = www.text;
-            AssestDateLive data = new AssestDateLive();
-            data = JsonMapper.ToObject<AssestDateLive>(text);
+            AssestDateLive data = JsonMapper.ToObject<AssestDateLive>(text);
             for (int i = 0; i < data.data.list.Count; i++)
             {
                 #region 固定请求URL
                 // Channel names are the keys, so a repeated name in the list throws and stops the
                 // loop partway.
-                requestRrlHDDic.Add(data.data.list[i].name.ToString(),
+                requestUrlHDDic.Add(data.data.list[i].name.ToString(),
                      "http://www.tv-service.example/api/app/ios/videosecret?&SeqNo="
                      + SeqNo.ToString()
                      + "&Version=" + Version
@@ -291,22 +287,21 @@ public class JsonHD : MonoBehaviour
             // after this one succeeds.
             downloadFinishedThird = true;
         }
-        print("央视频道" + requestRrlHDDic.Count);
+        print("央视频道" + requestUrlHDDic.Count);
     }
     //获取直播频道信息
     IEnumerator DownLoadLiveHD()
     {
         // Requests run one after another, with one yield per channel. ContainsKey keeps the first
         // answer for each name.
-        foreach (var item in requestRrlHDDic)
+        foreach (var item in requestUrlHDDic)
         {
             WWW www = new WWW(item.Value);
             yield return www;
             if (www.isDone)
             {
                 string text = www.text;
-                LiveUrl data = new LiveUrl();
-                data = JsonMapper.ToObject<LiveUrl>(text);
+                LiveUrl data = JsonMapper.ToObject<LiveUrl>(text);
                         if (returnUrlHDDic.ContainsKey(item.Key) == false )
                         {
                             returnUrlHDDic.Add(item.Key, data.data.ToString());
@@ -337,8 +332,7 @@ public class JsonHD : MonoBehaviour
         if (string.IsNullOrEmpty(www.error))
         {
             string text = www.text;
-            AssestDateLive data = new AssestDateLive();
-            data = JsonMapper.ToObject<AssestDateLive>(text);
+            AssestDateLive data = JsonMapper.ToObject<AssestDateLive>(text);
             for (int i = 0; i < data.data.list.Count; i++)
             {
                 #region 固定请求URL
@@ -374,8 +368,7 @@ public class JsonHD : MonoBehaviour
             if (www.isDone)
             {
                 string text = www.text;
-                LiveUrl data = new LiveUrl();
-                data = JsonMapper.ToObject<LiveUrl>(text);
+                LiveUrl data = JsonMapper.ToObject<LiveUrl>(text);
                 if (zhuanyeNameUrlDic.ContainsKey(item.Key) == false)
                 {
                     zhuanyeNameUrlDic.Add(item.Key, data.data.ToString());
@@ -404,8 +397,7 @@ public class JsonHD : MonoBehaviour
         if (string.IsNullOrEmpty(www.error))
         {
             string text = www.text;
-            AssestDateLive data = new AssestDateLive();
-            data = JsonMapper.ToObject<AssestDateLive>(text);
+            AssestDateLive data = JsonMapper.ToObject<AssestDateLive>(text);
             for (int i = 0; i < data.data.list.Count; i++)
             {
                 #region 固定请求URL
@@ -441,8 +433,7 @@ public class JsonHD : MonoBehaviour
             if (www.isDone)
             {
                 string text = www.text;
-                LiveUrl data = new LiveUrl();
-                data = JsonMapper.ToObject<LiveUrl>(text);
+                LiveUrl data = JsonMapper.ToObject<LiveUrl>(text);
                 if (bendiNameUrlDic.ContainsKey(item.Key) == false)
                 {
                     bendiNameUrlDic.Add(item.Key, data.data.ToString());
@@ -472,8 +463,7 @@ public class JsonHD : MonoBehaviour
         if (string.IsNullOrEmpty(www.error))
         {
             string text = www.text;
-            AssestDateLive data = new AssestDateLive();
-            data = JsonMapper.ToObject<AssestDateLive>(text);
+            AssestDateLive data = JsonMapper.ToObject<AssestDateLive>(text);
             for (int i = 0; i < data.data.list.Count; i++)
             {
                 #region 固定请求URL
@@ -511,8 +501,7 @@ public class JsonHD : MonoBehaviour
             if (www.isDone)
             {
                 string text = www.text;
-                LiveUrl data = new LiveUrl();
-                data = JsonMapper.ToObject<LiveUrl>(text);
+                LiveUrl data = JsonMapper.ToObject<LiveUrl>(text);
                 if (weishiNameUrlDic.ContainsKey(item.Key) == false)
                 {
                     weishiNameUrlDic.Add(item.Key, data.data.ToString());
@@ -542,8 +531,7 @@ public class JsonHD : MonoBehaviour
         if (string.IsNullOrEmpty(www.error))
         {
             string text = www.text;
-            AssestDateLive data = new AssestDateLive();
-            data = JsonMapper.ToObject<AssestDateLive>(text);
+            AssestDateLive data = JsonMapper.ToObject<AssestDateLive>(text);
             for (int i = 0; i < data.data.list.Count; i++)
             {
                 #region 固定请求URL
@@ -579,8 +567,7 @@ public class JsonHD : MonoBehaviour
             if (www.isDone)
             {
                 string text = www.text;
-                LiveUrl data = new LiveUrl();
-                data = JsonMapper.ToObject<LiveUrl>(text);
+                LiveUrl data = JsonMapper.ToObject<LiveUrl>(text);
                 if (minyuNameUrlDic.ContainsKey(item.Key) == false)
                 {
                     minyuNameUrlDic.Add(item.Key, data.data.ToString());
@@ -609,13 +596,13 @@ public class JsonHD : MonoBehaviour
     /// </summary>
     private void CommonMethod(string columnName,string classifyName,string textureUrl,string videoUrl)
     {
-        string temp1 = Data.Instance.VideoTypeConvertDic[columnName];
-        string temp2 = Data.Instance.VideoTypeConvertDic[classifyName];
-        Data.Instance.VideoTypeDic[temp1][temp2].videoScreenShootURL.Add(textureUrl);
+        string type = Data.Instance.VideoTypeConvertDic[columnName];
+        string subType = Data.Instance.VideoTypeConvertDic[classifyName];
+        Data.Instance.VideoTypeDic[type][subType].videoScreenShootURL.Add(textureUrl);
         // The thumbnail and VideoInfo are appended to parallel lists, so their order has to stay
         // in step.
         Data.VideoInfo info = new Data.VideoInfo();
         info.gaoQing = videoUrl;
-        Data.Instance.VideoTypeDic[temp1][temp2].videoInfo.Add(info);
+        Data.Instance.VideoTypeDic[type][subType].videoInfo.Add(info);
     }
 }

@@ -373,11 +373,11 @@ public class MainSceneHall : MonoBehaviour,IPointerEnterHandler,IPointerExitHand
 
         // When the first batch of thumbnails arrives, gaze targets, arrows and column buttons are
         // unlocked and the loading animation stops.
-        if (DownloadManager.Instance.DownloadTextureininshed)
+        if (DownloadManager.Instance.DownloadTextureFinished)
         {
             SetUITexture();
             EnableCollier();
-            DownloadManager.Instance.DownloadTextureininshed = false;
+            DownloadManager.Instance.DownloadTextureFinished = false;
             UIStateCenter.Instance.PlayLoadingAnimation = false;
             ControlColumnBtnColliderActive(true);
         }

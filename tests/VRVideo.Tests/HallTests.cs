@@ -316,7 +316,7 @@ public class HallTests : HostTest
         Assert.Equal(new int?[] { 24, 25 }, Widths(manager.TextureList_one).Take(2));
 
         manager.DownloadResource(column);
-        Until(() => manager.DownloadTextureininshed, "the thumbnails");
+        Until(() => manager.DownloadTextureFinished, "the thumbnails");
         var textures = manager.TextureResourceDic;
         Assert.Equal(new[] { "A", "B", "C" }, textures.Keys.OrderBy(k => k));
         Assert.Equal(new int?[] { 11, 400, null, null }, Widths(textures["A"]));
@@ -326,8 +326,8 @@ public class HallTests : HostTest
 
         // A column with one category: queue two loads it and queue one stays idle.
         manager.DownloadResource(new Dictionary<string, Data.VideoData> { { "C", column["C"] } });
-        Assert.False(manager.DownloadTextureininshed);
-        Until(() => manager.DownloadTextureininshed, "the one category");
+        Assert.False(manager.DownloadTextureFinished);
+        Until(() => manager.DownloadTextureFinished, "the one category");
         System.Threading.Thread.Sleep(100);
         Run(0.1f);
         Assert.Equal(new int?[] { 31 }, Widths(textures["C"]).Take(1));

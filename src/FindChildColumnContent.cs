@@ -2,18 +2,18 @@ using System;
 using System.Collections.Generic;
 
 [Serializable]
-public class FindChlidColumnContent
+public class FindChildColumnContent
 {
     public string status;
     public int total;
     public object extra;
     public string message;
 
-    public ChlidColumnRows rows;
+    public ChildColumnRows rows;
 }
 
 [Serializable]
-public class ChlidColumnRows
+public class ChildColumnRows
 {
     public int total;
     public ChildColumnData data;
