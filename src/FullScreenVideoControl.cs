@@ -58,7 +58,7 @@ public class FullScreenVideoControl : MonoBehaviour,IPointerEnterHandler,IPointe
 					using(AndroidJavaObject jo = jc.GetStatic<AndroidJavaObject>("currentActivity"))
 					{
 						
-						jo.Call("BackToMenu", new object[] { "msg" } );
+						jo.Call("BackToMenu", "msg");
 					}
 				}
 			}
@@ -105,18 +105,18 @@ public class FullScreenVideoControl : MonoBehaviour,IPointerEnterHandler,IPointe
 	{
 		// The object's ToString is "Name (Type)", so the first word is the object name used as the
 		// key.
-		string[] dataP = data.pointerEnter.ToString().Split(' ');
-		_currentSelectedUiName = dataP [0];
-		if(UIStateCenter.Instance.uiStateDic.ContainsKey(dataP[0]))
+		string[] names = data.pointerEnter.ToString().Split(' ');
+		_currentSelectedUiName = names [0];
+		if(UIStateCenter.Instance.uiStateDic.ContainsKey(names[0]))
 		{
-			UIStateCenter.Instance.uiStateDic[dataP[0]] = true;
+			UIStateCenter.Instance.uiStateDic[names[0]] = true;
 		}
 	}
 	
 	public void OnPointerExit(PointerEventData data)
 	{
 		
-		string[] dataP = data.pointerEnter.ToString().Split(' ');
+		string[] names = data.pointerEnter.ToString().Split(' ');
 		// Resets the fill so a fresh gaze starts from zero.
 		if(UIStateCenter.Instance.UIChildImageDic.ContainsKey(_currentSelectedUiName) && _currentSelectedUiName != string.Empty)
 		{
@@ -129,9 +129,9 @@ public class FullScreenVideoControl : MonoBehaviour,IPointerEnterHandler,IPointe
 		
 		// Clears the state of the object being left, which can differ from the name tracked on
 		// enter.
-		if(UIStateCenter.Instance.uiStateDic.ContainsKey(dataP[0]))
+		if(UIStateCenter.Instance.uiStateDic.ContainsKey(names[0]))
 		{
-			UIStateCenter.Instance.uiStateDic[dataP[0]] = false;
+			UIStateCenter.Instance.uiStateDic[names[0]] = false;
 		}
 	}
 	
@@ -155,7 +155,7 @@ public class FullScreenVideoControl : MonoBehaviour,IPointerEnterHandler,IPointe
 		// The offset captured in Start places the settings canvas where the script object sat
 		// relative to this panel.
 		_fullScreenScript.GetComponent<FullScreenVideoPlay> ().SetCanvasPos (gameObject.transform.position - _offset);
-		_fullScreenScript.GetComponent<FullScreenVideoPlay> ().SetCanvasRoation (gameObject.transform.rotation);
+		_fullScreenScript.GetComponent<FullScreenVideoPlay> ().SetCanvasRotation (gameObject.transform.rotation);
 		_isActive = true;
 	}
 
@@ -182,7 +182,7 @@ public class FullScreenVideoControl : MonoBehaviour,IPointerEnterHandler,IPointe
                 using (AndroidJavaObject jo = jc.GetStatic<AndroidJavaObject>("currentActivity"))
                 {
 
-                    jo.Call("BackToMenu", new object[] { "msg" });
+                    jo.Call("BackToMenu", "msg");
                 }
             }
         }

@@ -32,19 +32,19 @@ public class FullScreenVideoPlay : MonoBehaviour, IPointerEnterHandler, IPointer
 
     Slider _volumeSlider;
     RectTransform _volumeSliderRect;
-    RectTransform _volumHandleRect;
+    RectTransform _volumeHandleRect;
 
     Slider _videoSeekSlider;
     RectTransform _videoSliderRect;
     RectTransform _videoHandleRect;
 
-    Text _videoCurrenrTime;
+    Text _videoCurrentTime;
     Text _videoTotalTime;
 
     bool _isPlay = false;
 
     float _setAudioVolumeSliderValue = 0.0f;
-    float _setAudioSeekValue = 0.0f;
+    float _setVideoSeekValue = 0.0f;
 
 
     Image _background;
@@ -87,13 +87,13 @@ public class FullScreenVideoPlay : MonoBehaviour, IPointerEnterHandler, IPointer
 
         _volumeSlider = GameObject.Find("VolumeSlider").GetComponent<Slider>();
         _volumeSliderRect = GameObject.Find("VolumeSlider").GetComponent<RectTransform>();
-        _volumHandleRect = GameObject.Find("VolumeSlider/HandleSlideArea/Handle").GetComponent<RectTransform>();
+        _volumeHandleRect = GameObject.Find("VolumeSlider/HandleSlideArea/Handle").GetComponent<RectTransform>();
 
         _videoSeekSlider = GameObject.Find("VideoSeekSlider").GetComponent<Slider>();
         _videoSliderRect = GameObject.Find("VideoSeekSlider").GetComponent<RectTransform>();
         _videoHandleRect = GameObject.Find("VideoSeekSlider/HandleSlideArea/Handle").GetComponent<RectTransform>();
 
-        _videoCurrenrTime = GameObject.Find("VideoCurrentTime").GetComponent<Text>();
+        _videoCurrentTime = GameObject.Find("VideoCurrentTime").GetComponent<Text>();
         _videoTotalTime = GameObject.Find("VideoTotalTime").GetComponent<Text>();
 
         _lightnessSlider.gameObject.SetActive(false);
@@ -165,11 +165,11 @@ public class FullScreenVideoPlay : MonoBehaviour, IPointerEnterHandler, IPointer
             // Seconds are not zero-padded, so 65400 ms rounds to 65 s and shows as "1:5".
             int seconds = (Mathf.RoundToInt(timeMs / 1000f) % 60);
             int minutes = (Mathf.RoundToInt(timeMs / 1000f) / 60);
-            _videoCurrenrTime.text = minutes.ToString() + ":" + seconds.ToString();
+            _videoCurrentTime.text = minutes.ToString() + ":" + seconds.ToString();
 
             // Remembered so OnVideoSeekSlider can tell a gaze-set slider value from the one
             // written here each frame, and skip seeking when they match.
-            _setAudioSeekValue = timeNormalized;
+            _setVideoSeekValue = timeNormalized;
             _videoSeekSlider.value = timeNormalized;
         }
 
@@ -211,10 +211,10 @@ public class FullScreenVideoPlay : MonoBehaviour, IPointerEnterHandler, IPointer
 
     private void CalculateTime()
     {
-        int seconds = (Mathf.RoundToInt(_mediaPlayer.Info.GetDurationMs() / 1000f));
+        int totalSeconds = (Mathf.RoundToInt(_mediaPlayer.Info.GetDurationMs() / 1000f));
         // Minutes come from the same rounded total as the seconds below, so a 119700 ms video
         // shows "2:0".
-        int minutes = seconds / 60;
+        int minutes = totalSeconds / 60;
         int remainingSeconds = (Mathf.RoundToInt(_mediaPlayer.Info.GetDurationMs() / 1000f) % 60);
 
         _videoTotalTime.text = minutes.ToString() + ":" + remainingSeconds.ToString();
@@ -279,7 +279,7 @@ public class FullScreenVideoPlay : MonoBehaviour, IPointerEnterHandler, IPointer
         gameObject.transform.position = newPos;
     }
 
-    public void SetCanvasRoation(Quaternion newRotation)
+    public void SetCanvasRotation(Quaternion newRotation)
     {
         gameObject.transform.rotation = newRotation;
     }
@@ -363,7 +363,7 @@ public class FullScreenVideoPlay : MonoBehaviour, IPointerEnterHandler, IPointer
     {
         if (_mediaPlayer && _videoSeekSlider)
         {
-            if (_videoSeekSlider.value != _setAudioSeekValue)
+            if (_videoSeekSlider.value != _setVideoSeekValue)
             {
                 // Converts the normalised slider value back to milliseconds, e.g. 0.5 of a 200000
                 // ms video seeks to 100000 ms.
@@ -475,15 +475,15 @@ public class FullScreenVideoPlay : MonoBehaviour, IPointerEnterHandler, IPointer
     /// The slider runs 0..1 while the material receives value plus 0.3, so brightness spans
     /// 0.3..1.3; Start applies the inverse offset.
     /// </summary>
-    private void OnLihtnessSlider()
+    private void OnLightnessSlider()
     {
         _screenMat.SetFloat("_Brightness", _lightnessSlider.value + 0.3f);
     }
 
     private void OnLightnessSliderDown()
     {
-        LightnessSliderUpdataDrag(_eventData);
-        OnLihtnessSlider();
+        LightnessSliderUpdateDrag(_eventData);
+        OnLightnessSlider();
         UpdateOffSet(_eventData);
 
     }
@@ -509,32 +509,32 @@ public class FullScreenVideoPlay : MonoBehaviour, IPointerEnterHandler, IPointer
         if (_currentSelectedUiName == "VideoSeekSliderBackground")
         {
             _videoHandleOffset = Vector2.zero;
-            Vector2 o;
+            Vector2 localMousePos;
             if (_videoHandleRect != null &&
                RectTransformUtility.RectangleContainsScreenPoint(_videoHandleRect, eventData.position, eventData.enterEventCamera) &&
-               RectTransformUtility.ScreenPointToLocalPointInRectangle(_videoHandleRect, eventData.position, eventData.pressEventCamera, out o))
+               RectTransformUtility.ScreenPointToLocalPointInRectangle(_videoHandleRect, eventData.position, eventData.pressEventCamera, out localMousePos))
             {
                 _videoHandleOffset = Vector2.zero;
             }
         }
 
-        Vector2 localCursor1;
+        Vector2 volumeCursor;
         if (_currentSelectedUiName == "VolumeSliderBackground" &&
-        _volumHandleRect != null &&
-        RectTransformUtility.RectangleContainsScreenPoint(_volumHandleRect, eventData.position, eventData.enterEventCamera) &&
-        RectTransformUtility.ScreenPointToLocalPointInRectangle(_volumHandleRect, eventData.position, eventData.pressEventCamera, out localCursor1))
+        _volumeHandleRect != null &&
+        RectTransformUtility.RectangleContainsScreenPoint(_volumeHandleRect, eventData.position, eventData.enterEventCamera) &&
+        RectTransformUtility.ScreenPointToLocalPointInRectangle(_volumeHandleRect, eventData.position, eventData.pressEventCamera, out volumeCursor))
         {
-            _volumeHandleOffset = localCursor1;
+            _volumeHandleOffset = volumeCursor;
         }
 
 
-        Vector2 localCursor2;
+        Vector2 lightnessCursor;
         if (_currentSelectedUiName == "LightnessSliderBackground" &&
         _lightnessHandleRect != null &&
         RectTransformUtility.RectangleContainsScreenPoint(_lightnessHandleRect, eventData.position, eventData.enterEventCamera) &&
-        RectTransformUtility.ScreenPointToLocalPointInRectangle(_lightnessHandleRect, eventData.position, eventData.pressEventCamera, out localCursor2))
+        RectTransformUtility.ScreenPointToLocalPointInRectangle(_lightnessHandleRect, eventData.position, eventData.pressEventCamera, out lightnessCursor))
         {
-            _lightnessHandleOffset = localCursor2;
+            _lightnessHandleOffset = lightnessCursor;
         }
     }
 
@@ -553,8 +553,8 @@ public class FullScreenVideoPlay : MonoBehaviour, IPointerEnterHandler, IPointer
                 localCursor -= _videoSliderRect.rect.position;
 
                 Debug.Log("laterlocalCursor" + localCursor);
-                float f = Mathf.Clamp01((localCursor - _videoHandleOffset)[0] / _videoSliderRect.rect.size[0]);
-                _videoSeekSlider.value = f;
+                float val = Mathf.Clamp01((localCursor - _videoHandleOffset)[0] / _videoSliderRect.rect.size[0]);
+                _videoSeekSlider.value = val;
 
             }
         }
@@ -575,18 +575,18 @@ public class FullScreenVideoPlay : MonoBehaviour, IPointerEnterHandler, IPointer
                     return;
                 localCursor -= _volumeSliderRect.rect.position;
 
-                float f = Mathf.Clamp01((localCursor - _volumeHandleOffset)[0] / _volumeSliderRect.rect.size[0]);
+                float val = Mathf.Clamp01((localCursor - _volumeHandleOffset)[0] / _volumeSliderRect.rect.size[0]);
                 // Values of 0.95 and above snap to full so the far end is reachable with an
                 // imprecise gaze.
-                if (f >= 0.95)
-                    f = 1;
-                _volumeSlider.value = f;
+                if (val >= 0.95)
+                    val = 1;
+                _volumeSlider.value = val;
             }
         }
 
     }
 
-    private void LightnessSliderUpdataDrag(PointerEventData eventData)
+    private void LightnessSliderUpdateDrag(PointerEventData eventData)
     {
         if (_lightnessSliderRect != null)
         {
@@ -598,10 +598,10 @@ public class FullScreenVideoPlay : MonoBehaviour, IPointerEnterHandler, IPointer
                     return;
                 localCursor -= _lightnessSliderRect.rect.position;
 
-                float f = Mathf.Clamp01((localCursor - _lightnessHandleOffset)[0] / _lightnessSliderRect.rect.size[0]);
-                if (f >= 0.95)
-                    f = 1;
-                _lightnessSlider.value = f;
+                float val = Mathf.Clamp01((localCursor - _lightnessHandleOffset)[0] / _lightnessSliderRect.rect.size[0]);
+                if (val >= 0.95)
+                    val = 1;
+                _lightnessSlider.value = val;
             }
         }
 
@@ -614,8 +614,8 @@ public class FullScreenVideoPlay : MonoBehaviour, IPointerEnterHandler, IPointer
         // The element name is the text before the first space of the object's ToString, which
         // holds the GameObject name followed by the type, so names with spaces would not match the
         // switch keys.
-        string[] s = eventData.pointerEnter.ToString().Split(' ');
-        _currentSelectedUiName = s[0];
+        string[] names = eventData.pointerEnter.ToString().Split(' ');
+        _currentSelectedUiName = names[0];
         Debug.Log(_currentSelectedUiName);
         isSelected = true;
     }
@@ -623,7 +623,7 @@ public class FullScreenVideoPlay : MonoBehaviour, IPointerEnterHandler, IPointer
     //当鼠标离开到UI所在区域
     public void OnPointerExit(PointerEventData eventData)
     {
-        string[] s = eventData.pointerEnter.ToString().Split(' ');
+        string[] names = eventData.pointerEnter.ToString().Split(' ');
 
         // Clears the partial fill so leaving an element cancels its selection; the next entry
         // starts again from empty.

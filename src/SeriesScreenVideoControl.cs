@@ -158,7 +158,7 @@ public class SeriesScreenVideoControl : MonoBehaviour, IPointerEnterHandler, IPo
         // Subtracting the start-time offset places the panel where the player sat relative to this
         // control.
         _mainVideoPlayScript.GetComponent<SeriesScreenVideoPlay>().SetCanvasPos(this.gameObject.transform.position - _offset);
-        _mainVideoPlayScript.GetComponent<SeriesScreenVideoPlay>().SetCanvasRoation(this.gameObject.transform.rotation);
+        _mainVideoPlayScript.GetComponent<SeriesScreenVideoPlay>().SetCanvasRotation(this.gameObject.transform.rotation);
         _isActive = true;
     }
     /// <summary>

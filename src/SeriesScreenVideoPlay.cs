@@ -35,18 +35,18 @@ public class SeriesScreenVideoPlay : MonoBehaviour , IPointerExitHandler,IPointe
     private GameObject _selectionScrollView;
     private GameObject _selectionGrid;
     private Image _selectionLeftBtn;
-    private Image _selectionRigthBtn;
+    private Image _selectionRightBtn;
     private Button _lightnessBtn;
     private Slider _lightnessSlider;
     private RectTransform _lightnessSliderRect;
     private RectTransform _lightnessHandleRect;
     private Slider _volumeSlider;
     private RectTransform _volumeSliderRect;
-    private RectTransform _volumHandleRect;
+    private RectTransform _volumeHandleRect;
     private Slider _videoSeekSlider;
     private RectTransform _videoSliderRect;
     private RectTransform _videoHandleRect;
-    private Text _videoCurrenrTime;
+    private Text _videoCurrentTime;
     private Text _videoTotalTime;
 
     private MediaPlayer.FileLocation _location;
@@ -55,7 +55,7 @@ public class SeriesScreenVideoPlay : MonoBehaviour , IPointerExitHandler,IPointe
     //音量
     private float _setAudioVolumeSliderValue;
     //Seek
-    private float _setAudioSeekValue;
+    private float _setVideoSeekValue;
     private bool _wasPlayingOnScrub;
     private Image _background;
 
@@ -88,7 +88,7 @@ public class SeriesScreenVideoPlay : MonoBehaviour , IPointerExitHandler,IPointe
         // Each lookup below is by hierarchy path and name, so renaming or moving one of these
         // objects breaks Awake with a null reference.
         _screenMat = GameObject.Find("2DVideo/Plane").GetComponent<MeshRenderer>().material;
-        _background = GameObject.Find("Background").GetComponent<Image>(); ;
+        _background = GameObject.Find("Background").GetComponent<Image>();
         _playBtn = GameObject.Find("PlayBtn").GetComponent<Button>();
         _volumeBtn = GameObject.Find("VolumeBtn").GetComponent<Button>();
 
@@ -102,7 +102,7 @@ public class SeriesScreenVideoPlay : MonoBehaviour , IPointerExitHandler,IPointe
         _selectionScrollView = GameObject.Find("SelectionScrollView");
         _selectionGrid = GameObject.Find("SelectionScrollView/Viewport/Grid");
         _selectionLeftBtn = GameObject.Find("SelectionScrollView/LeftBtn").GetComponent<Image>();
-        _selectionRigthBtn = GameObject.Find("SelectionScrollView/RightBtn").GetComponent<Image>();
+        _selectionRightBtn = GameObject.Find("SelectionScrollView/RightBtn").GetComponent<Image>();
 
         _lightnessBtn = GameObject.Find("LightnessBtn").GetComponent<Button>();
         _lightnessSlider = GameObject.Find("LightnessSlider").GetComponent<Slider>();
@@ -111,13 +111,13 @@ public class SeriesScreenVideoPlay : MonoBehaviour , IPointerExitHandler,IPointe
 
         _volumeSlider = GameObject.Find("VolumeSlider").GetComponent<Slider>();
         _volumeSliderRect = GameObject.Find("VolumeSlider").GetComponent<RectTransform>();
-        _volumHandleRect = GameObject.Find("VolumeSlider/HandleSlideArea/Handle").GetComponent<RectTransform>();
+        _volumeHandleRect = GameObject.Find("VolumeSlider/HandleSlideArea/Handle").GetComponent<RectTransform>();
 
         _videoSeekSlider = GameObject.Find("VideoSeekSlider").GetComponent<Slider>();
         _videoSliderRect = GameObject.Find("VideoSeekSlider").GetComponent<RectTransform>();
         _videoHandleRect = GameObject.Find("VideoSeekSlider/HandleSlideArea/Handle").GetComponent<RectTransform>();
 
-        _videoCurrenrTime = GameObject.Find("VideoCurrentTime").GetComponent<Text>();
+        _videoCurrentTime = GameObject.Find("VideoCurrentTime").GetComponent<Text>();
         _videoTotalTime = GameObject.Find("VideoTotalTime").GetComponent<Text>();
 
         // Builds one episode label per entry in the current series.
@@ -136,7 +136,7 @@ public class SeriesScreenVideoPlay : MonoBehaviour , IPointerExitHandler,IPointe
         UIStateCenter.Instance.AddChildImage(_lightnessBtn.name, _publicDampingImage);
         UIStateCenter.Instance.AddChildImage(_selectionBtn.name, _publicDampingImage);
         UIStateCenter.Instance.AddChildImage(_selectionLeftBtn.name, _publicDampingImage);
-        UIStateCenter.Instance.AddChildImage(_selectionRigthBtn.name, _publicDampingImage);
+        UIStateCenter.Instance.AddChildImage(_selectionRightBtn.name, _publicDampingImage);
 
         UIStateCenter.Instance.AddChildImage(_resolutionBtn.name, _publicDampingImage);
         UIStateCenter.Instance.AddChildImage(_biaoqingBtn.name, _publicDampingImage);
@@ -144,7 +144,7 @@ public class SeriesScreenVideoPlay : MonoBehaviour , IPointerExitHandler,IPointe
         UIStateCenter.Instance.AddChildImage(_chaoqingBtn.name, _publicDampingImage);
 
         UIStateCenter.Instance.AddChildImage(_selectionLeftBtn.name, _publicDampingImage);
-        UIStateCenter.Instance.AddChildImage(_selectionRigthBtn.name, _publicDampingImage);
+        UIStateCenter.Instance.AddChildImage(_selectionRightBtn.name, _publicDampingImage);
 
         // Slider controls are keyed as slider name plus "Background", the same strings that
         // OnSelectedEvent switches on.
@@ -155,7 +155,7 @@ public class SeriesScreenVideoPlay : MonoBehaviour , IPointerExitHandler,IPointe
         // Opens the panel with the volume slider showing and the other sub-panels hidden.
         OnVolumeButton();
         _gaoqingBtn.image.overrideSprite = Resources.Load("UI/VideoPlayPanel/GaoQingSelected", typeof(Sprite)) as Sprite;
-        // The slider holds brightness minus 0.3, and OnLihtnessSlider adds the 0.3 back. For
+        // The slider holds brightness minus 0.3, and OnLightnessSlider adds the 0.3 back. For
         // example, a material brightness of 1.0 shows as 0.7 on the slider.
         _lightnessSlider.value = _screenMat.GetFloat("_Brightness")-0.3f;
 
@@ -207,10 +207,10 @@ public class SeriesScreenVideoPlay : MonoBehaviour , IPointerExitHandler,IPointe
                     // zero padding. For example, 125,400 ms becomes "2:5".
                     int currentSeconds = (Mathf.RoundToInt(current / 1000f) % 60);
                     int currentMinutes = (Mathf.RoundToInt(current / 1000f) / 60);
-                    _videoCurrenrTime.text = currentMinutes.ToString() + ":" + currentSeconds.ToString();
+                    _videoCurrentTime.text = currentMinutes.ToString() + ":" + currentSeconds.ToString();
                     // Kept equal to the slider value so OnVideoSeekSlider can tell a user-made
                     // change from this per-frame update.
-                    _setAudioSeekValue = seekPos;
+                    _setVideoSeekValue = seekPos;
                     _videoSeekSlider.value = seekPos;
                 }
             }
@@ -265,8 +265,8 @@ public class SeriesScreenVideoPlay : MonoBehaviour , IPointerExitHandler,IPointe
         // 2 minutes, so the label reads "2:10".
         int totalSeconds = (Mathf.RoundToInt(_mediaPlayer.Info.GetDurationMs() / 1000f));
         int totalMinutes = totalSeconds / 60;
-        int totalSeconds_Reminder = totalSeconds - 60 * totalMinutes;
-        _videoTotalTime.text = totalMinutes.ToString() + ":" + totalSeconds_Reminder.ToString();
+        int remainingSeconds = totalSeconds - 60 * totalMinutes;
+        _videoTotalTime.text = totalMinutes.ToString() + ":" + remainingSeconds.ToString();
     }
 
     /// <summary>
@@ -336,7 +336,7 @@ public class SeriesScreenVideoPlay : MonoBehaviour , IPointerExitHandler,IPointe
         gameObject.transform.position = newPos;
     }
 
-    public void SetCanvasRoation(Quaternion newRotation)
+    public void SetCanvasRotation(Quaternion newRotation)
     {
         gameObject.transform.rotation = newRotation;
     }
@@ -419,7 +419,7 @@ public class SeriesScreenVideoPlay : MonoBehaviour , IPointerExitHandler,IPointe
         {
             // The slider fraction times the duration gives the target. For example, 0.25 of
             // 600,000 ms seeks to 150,000 ms.
-            if (_videoSeekSlider.value != _setAudioSeekValue)
+            if (_videoSeekSlider.value != _setVideoSeekValue)
             {
                 _mediaPlayer.Control.Seek(_videoSeekSlider.value * _mediaPlayer.Info.GetDurationMs());
             }
@@ -529,15 +529,15 @@ public class SeriesScreenVideoPlay : MonoBehaviour , IPointerExitHandler,IPointe
         _selectionBtn.image.overrideSprite = Resources.Load("UI/VideoPlayPanel/SelectionNormal", typeof(Sprite)) as Sprite;
     }
 
-    private void OnLihtnessSlider()
+    private void OnLightnessSlider()
     {
         // Adds back the 0.3 removed in Awake.
         _screenMat.SetFloat("_Brightness", _lightnessSlider.value+0.3f);
     }
     void OnLightnessSliderDown()
     {
-        LightnessSliderUpdataDrag(_eventData);
-        OnLihtnessSlider();
+        LightnessSliderUpdateDrag(_eventData);
+        OnLightnessSlider();
         UpdateOffSet(_eventData);
     }
 
@@ -674,20 +674,20 @@ public class SeriesScreenVideoPlay : MonoBehaviour , IPointerExitHandler,IPointe
             }
         }
 
-        Vector2 localCursor1;
+        Vector2 volumeCursor;
         // Stores where inside the handle the gaze hit, so the drag keeps that point under the
         // cursor instead of jumping the handle's edge to it.
-        if (_currentSelectedUiName== "VolumeSliderBackground"&&_volumHandleRect != null && RectTransformUtility.RectangleContainsScreenPoint(_volumHandleRect, eventData.position, eventData.enterEventCamera)
-             && RectTransformUtility.ScreenPointToLocalPointInRectangle(_volumHandleRect, eventData.position, eventData.pressEventCamera, out localCursor1))
+        if (_currentSelectedUiName== "VolumeSliderBackground"&&_volumeHandleRect != null && RectTransformUtility.RectangleContainsScreenPoint(_volumeHandleRect, eventData.position, eventData.enterEventCamera)
+             && RectTransformUtility.ScreenPointToLocalPointInRectangle(_volumeHandleRect, eventData.position, eventData.pressEventCamera, out volumeCursor))
         {
-            _volumeHandleOffset = localCursor1;
+            _volumeHandleOffset = volumeCursor;
         }       
       
-        Vector2 localCursor2;
+        Vector2 lightnessCursor;
         if (_currentSelectedUiName== "LightnessSliderBackground" && _lightnessHandleRect != null && RectTransformUtility.RectangleContainsScreenPoint(_lightnessHandleRect, eventData.position, eventData.enterEventCamera)
-             && RectTransformUtility.ScreenPointToLocalPointInRectangle(_lightnessHandleRect, eventData.position, eventData.pressEventCamera, out localCursor2))
+             && RectTransformUtility.ScreenPointToLocalPointInRectangle(_lightnessHandleRect, eventData.position, eventData.pressEventCamera, out lightnessCursor))
         {
-            _lightnessHandleOffset = localCursor2;
+            _lightnessHandleOffset = lightnessCursor;
         }      
     }
 
@@ -726,7 +726,7 @@ public class SeriesScreenVideoPlay : MonoBehaviour , IPointerExitHandler,IPointe
             }
         }
     }
-    void LightnessSliderUpdataDrag(PointerEventData eventData)
+    void LightnessSliderUpdateDrag(PointerEventData eventData)
     {
         if (_lightnessSliderRect != null)
         {

@@ -4,7 +4,7 @@ using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using UnityEngine.EventSystems;
 
-public class ThreeDSceneVideoControl : MonoBehaviour, IPointerEnterHandler, IPointerExitHandler, IEventSystemHandler
+public class ThreeDSceneVideoControl : MonoBehaviour, IPointerEnterHandler, IPointerExitHandler
 {
     /// <summary>
     /// IOS方法_BackMainScene
@@ -157,7 +157,7 @@ public class ThreeDSceneVideoControl : MonoBehaviour, IPointerEnterHandler, IPoi
     {
         _mainVideoPlayScript.GetComponent<ThreeDSceneVideoPlayer>().SetCanvasActive(true);
         // Turns the player's menu to face the same way as these buttons.
-        _mainVideoPlayScript.GetComponent<ThreeDSceneVideoPlayer>().SetCanvasRoation(gameObject.transform.rotation);
+        _mainVideoPlayScript.GetComponent<ThreeDSceneVideoPlayer>().SetCanvasRotation(gameObject.transform.rotation);
 
         _isActive = true;
     }

@@ -22,15 +22,15 @@ public class ThreeDSceneVideoPlayer : MonoBehaviour, IPointerEnterHandler, IPoin
     RectTransform _lightnessSliderRect, _lightnessHandleRect;
     Slider _volumeSlider;
     RectTransform _volumeSliderRect;
-    RectTransform _volumHandleRect;
+    RectTransform _volumeHandleRect;
     Slider _videoSeekSlider;
     RectTransform _videoSliderRect;
     RectTransform _videoHandleRect;
-    Text _videoCurrenrTime;
+    Text _videoCurrentTime;
     Text _videoTotalTime;
     private bool _isPlay;
     private float _setAudioVolumeSliderValue;//记录被设置的音量，为了与当前视频播放音量进行比较，如若不同，则按着这个值进行视频播放，相同则不必进行无效操作
-    private float _setAudioSeekValue;
+    private float _setVideoSeekValue;
     private Vector2 _videoHandleOffset = Vector2.zero;
     private Vector2 _volumeHandleOffset = Vector2.zero;
     private Vector2 _lightnessHandleOffset = Vector2.zero;
@@ -61,11 +61,11 @@ public class ThreeDSceneVideoPlayer : MonoBehaviour, IPointerEnterHandler, IPoin
         _lightnessHandleRect = GameObject.Find("LightnessSlider/HandleSlideArea/Handle").GetComponent<RectTransform>();
         _volumeSlider = GameObject.Find("VolumeSlider").GetComponent<Slider>();
         _volumeSliderRect = GameObject.Find("VolumeSlider").GetComponent<RectTransform>();
-        _volumHandleRect = GameObject.Find("VolumeSlider/HandleSlideArea/Handle").GetComponent<RectTransform>();
+        _volumeHandleRect = GameObject.Find("VolumeSlider/HandleSlideArea/Handle").GetComponent<RectTransform>();
         _videoSeekSlider = GameObject.Find("VideoSeekSlider").GetComponent<Slider>();
         _videoSliderRect = GameObject.Find("VideoSeekSlider").GetComponent<RectTransform>();
         _videoHandleRect = GameObject.Find("VideoSeekSlider/HandleSlideArea/Handle").GetComponent<RectTransform>();
-        _videoCurrenrTime = GameObject.Find("VideoCurrentTime").GetComponent<Text>();
+        _videoCurrentTime = GameObject.Find("VideoCurrentTime").GetComponent<Text>();
         _videoTotalTime = GameObject.Find("VideoTotalTime").GetComponent<Text>();
 
 
@@ -91,7 +91,7 @@ public class ThreeDSceneVideoPlayer : MonoBehaviour, IPointerEnterHandler, IPoin
         OnVolumeButton();
         _gaoqingBtn.image.overrideSprite = Resources.Load("UI/VideoPlayPanel/GaoQingSelected", typeof(Sprite)) as Sprite;
         // Brightness is stored on the material 0.3 above the slider value. A shader value of 0.8
-        // puts the slider at 0.5, and OnLihtnessSlider adds the 0.3 back.
+        // puts the slider at 0.5, and OnLightnessSlider adds the 0.3 back.
         _lightnessSlider.value = (_screenMat.GetFloat("_Brightness") - 0.3f);
         if (_mediaPlayer)
         {
@@ -125,7 +125,7 @@ public class ThreeDSceneVideoPlayer : MonoBehaviour, IPointerEnterHandler, IPoin
     void Update()
     {
         // Each frame mirrors playback position into the seek slider and records it in
-        // _setAudioSeekValue, so OnVideoSeekSlider only seeks when a drag moved the slider away
+        // _setVideoSeekValue, so OnVideoSeekSlider only seeks when a drag moved the slider away
         // from that value.
         if (_mediaPlayer && _mediaPlayer.Info != null && _mediaPlayer.Info.GetDurationMs() > 0f)
         {
@@ -134,8 +134,8 @@ public class ThreeDSceneVideoPlayer : MonoBehaviour, IPointerEnterHandler, IPoin
             // Seconds are not zero-padded: 125000 ms shows as "2:5".
             int second = (Mathf.RoundToInt(current / 1000.0f) % 60);
             int min = Mathf.RoundToInt(current / 1000.0f) / 60;
-            _videoCurrenrTime.text = min.ToString() + ":" + second.ToString();
-            _setAudioSeekValue = position;
+            _videoCurrentTime.text = min.ToString() + ":" + second.ToString();
+            _setVideoSeekValue = position;
             _videoSeekSlider.value = position;
         }
         if (UIStateCenter.Instance.UIChildImageDic.ContainsKey(_currentSelectedUiName))
@@ -245,7 +245,7 @@ public class ThreeDSceneVideoPlayer : MonoBehaviour, IPointerEnterHandler, IPoin
     /// 设置Canvas的旋转角度
     /// </summary>
     /// <param name="newRotation"></param>
-    public void SetCanvasRoation(Quaternion newRotation)
+    public void SetCanvasRotation(Quaternion newRotation)
     {
         gameObject.transform.rotation = newRotation;
     }
@@ -319,7 +319,7 @@ public class ThreeDSceneVideoPlayer : MonoBehaviour, IPointerEnterHandler, IPoin
     /// </summary>
     private void OnVideoSeekSlider()
     {
-        if ((_mediaPlayer) && (_videoSeekSlider) && (_videoSeekSlider.value != _setAudioSeekValue))
+        if ((_mediaPlayer) && (_videoSeekSlider) && (_videoSeekSlider.value != _setVideoSeekValue))
         {
             // The slider holds a 0–1 fraction and Seek takes milliseconds: 0.25 of a 200000 ms
             // video seeks to 50000 ms.
@@ -414,15 +414,15 @@ public class ThreeDSceneVideoPlayer : MonoBehaviour, IPointerEnterHandler, IPoin
         _lightnessBtn.image.overrideSprite = Resources.Load("UI/VideoPlayPanel/LightnessSelected", typeof(Sprite)) as Sprite;
         _volumeBtn.image.overrideSprite = Resources.Load("UI/VideoPlayPanel/VolumeNormal", typeof(Sprite)) as Sprite;
     }
-    private void OnLihtnessSlider()
+    private void OnLightnessSlider()
     {
         // The slider value is mapped back to shader brightness: 0.5 becomes 0.8.
         _screenMat.SetFloat("_Brightness", _lightnessSlider.value + 0.3f);
     }
     private void OnLightnessSliderDown()
     {
-        LightnessSliderUpdataDrag(_eventData);
-        OnLihtnessSlider();
+        LightnessSliderUpdateDrag(_eventData);
+        OnLightnessSlider();
         UpdateOffSet(_eventData);
     }
     /// <summary>
@@ -460,12 +460,12 @@ public class ThreeDSceneVideoPlayer : MonoBehaviour, IPointerEnterHandler, IPoin
         }
         if (_currentSelectedUiName == "VolumeSliderBackground")
         {
-            if (_volumHandleRect != null)
+            if (_volumeHandleRect != null)
             {
-                if (RectTransformUtility.RectangleContainsScreenPoint(_volumHandleRect, eventData.position, eventData.enterEventCamera))
+                if (RectTransformUtility.RectangleContainsScreenPoint(_volumeHandleRect, eventData.position, eventData.enterEventCamera))
                 {
                     Vector2 localMousePos;
-                    if (RectTransformUtility.ScreenPointToLocalPointInRectangle(_volumHandleRect, eventData.position, eventData.pressEventCamera, out localMousePos))
+                    if (RectTransformUtility.ScreenPointToLocalPointInRectangle(_volumeHandleRect, eventData.position, eventData.pressEventCamera, out localMousePos))
                     {
                         _volumeHandleOffset = localMousePos;
                     }
@@ -534,7 +534,7 @@ public class ThreeDSceneVideoPlayer : MonoBehaviour, IPointerEnterHandler, IPoin
             }
         }
     }
-    private void LightnessSliderUpdataDrag(PointerEventData eventData)
+    private void LightnessSliderUpdateDrag(PointerEventData eventData)
     {
         if (_lightnessSliderRect != null)
         {

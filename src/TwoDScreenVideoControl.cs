@@ -183,7 +183,7 @@ public class TwoDScreenVideoControl : MonoBehaviour, IPointerEnterHandler, IPoin
         // Opens the player settings canvas facing the same way as this control.
         _mainVideoPlayScript.GetComponent<TwoDScreenVideoPlayNew>().SetCanvasActive(true);
 
-        _mainVideoPlayScript.GetComponent<TwoDScreenVideoPlayNew>().SetCanvasRoation(gameObject.transform.rotation);
+        _mainVideoPlayScript.GetComponent<TwoDScreenVideoPlayNew>().SetCanvasRotation(gameObject.transform.rotation);
 
         _isActive = true;
     }

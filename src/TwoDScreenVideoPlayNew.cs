@@ -44,7 +44,7 @@ public class TwoDScreenVideoPlayNew : MonoBehaviour, IPointerEnterHandler, IPoin
 	/// </summary>
 	private Slider _volumeSlider;
 	private RectTransform _volumeSliderRect;
-	private RectTransform _volumHandleRect;
+	private RectTransform _volumeHandleRect;
 
 	/// <summary>
 	/// 进度条
@@ -53,12 +53,12 @@ public class TwoDScreenVideoPlayNew : MonoBehaviour, IPointerEnterHandler, IPoin
 	private RectTransform _videoSliderRect;
 	private RectTransform _videoHandleRect;
 
-	private Text _videoCurrenrTime;
+	private Text _videoCurrentTime;
 	private Text _videoTotalTime;
 
 	private bool _isPlay = false;
 	private float _setAudioVolumeSliderValue;
-	private float _setAudioSeekValue;
+	private float _setVideoSeekValue;
 
 	private Vector2 _videoHandleOffset = Vector2.zero;
 	private Vector2 _volumeHandleOffset = Vector2.zero;
@@ -97,11 +97,11 @@ public class TwoDScreenVideoPlayNew : MonoBehaviour, IPointerEnterHandler, IPoin
 		_lightnessHandleRect = GameObject.Find("LightnessSlider/HandleSlideArea/Handle").GetComponent<RectTransform>();
 		_volumeSlider = GameObject.Find("VolumeSlider").GetComponent<Slider>();
 		_volumeSliderRect = GameObject.Find("VolumeSlider").GetComponent<RectTransform>();
-		_volumHandleRect = GameObject.Find("VolumeSlider/HandleSlideArea/Handle").GetComponent<RectTransform>();
+		_volumeHandleRect = GameObject.Find("VolumeSlider/HandleSlideArea/Handle").GetComponent<RectTransform>();
 		_videoSeekSlider = GameObject.Find("VideoSeekSlider").GetComponent<Slider>();
 		_videoSliderRect = GameObject.Find("VideoSeekSlider").GetComponent<RectTransform>();
 		_videoHandleRect = GameObject.Find("VideoSeekSlider/HandleSlideArea/Handle").GetComponent<RectTransform>();
-		_videoCurrenrTime = GameObject.Find("VideoCurrentTime").GetComponent<Text>();
+		_videoCurrentTime = GameObject.Find("VideoCurrentTime").GetComponent<Text>();
 		_videoTotalTime = GameObject.Find("VideoTotalTime").GetComponent<Text>();
 
 		_lightnessSlider.gameObject.SetActive(false);
@@ -127,7 +127,7 @@ public class TwoDScreenVideoPlayNew : MonoBehaviour, IPointerEnterHandler, IPoin
 		OnVolumeButton();
 		// GaoQingBtn is shown as selected at start, but the video path is not changed here.
 		_gaoqingBtn.image.overrideSprite = Resources.Load("UI/VideoPlayPanel/GaoQingSelected", typeof(Sprite)) as Sprite;
-		// The slider holds brightness minus 0.3, and OnLihtnessSlider adds the 0.3 back. A
+		// The slider holds brightness minus 0.3, and OnLightnessSlider adds the 0.3 back. A
 		// _Brightness of 0.8 shows as 0.5, so change both offsets together.
 		_lightnessSlider.value = _screenMat.GetFloat("_Brightness") - 0.3f;
 		if (_mediaPlayer)
@@ -176,10 +176,10 @@ public class TwoDScreenVideoPlayNew : MonoBehaviour, IPointerEnterHandler, IPoin
 			// "1:5".
 			int second = (Mathf.RoundToInt(currentTime / 1000.0f) % 60);
 			int minute = (Mathf.RoundToInt(currentTime / 1000.0f) / 60);
-			_videoCurrenrTime.text = minute.ToString() + ":" + second.ToString();
+			_videoCurrentTime.text = minute.ToString() + ":" + second.ToString();
 			// This mirrors the slider value, so OnVideoSeekSlider seeks only when the slider
 			// differs from the playback position.
-			_setAudioSeekValue = offSetValue;
+			_setVideoSeekValue = offSetValue;
 			_videoSeekSlider.value = offSetValue;
 
 		}
@@ -304,7 +304,7 @@ public class TwoDScreenVideoPlayNew : MonoBehaviour, IPointerEnterHandler, IPoin
 		this.gameObject.transform.position = newPos;
 	}
 
-	public void SetCanvasRoation(Quaternion newRotation)
+	public void SetCanvasRotation(Quaternion newRotation)
 	{
 		this.gameObject.transform.rotation = newRotation;
 	}
@@ -383,7 +383,7 @@ public class TwoDScreenVideoPlayNew : MonoBehaviour, IPointerEnterHandler, IPoin
 	//进度条改变触发事件
 	void OnVideoSeekSlider()
 	{
-		if (_mediaPlayer && _videoSeekSlider && (_videoSeekSlider.value != _setAudioSeekValue))
+		if (_mediaPlayer && _videoSeekSlider && (_videoSeekSlider.value != _setVideoSeekValue))
 		{
 			// The fraction times the duration gives milliseconds, so 0.5 of a 120,000 ms video
 			// seeks to 60,000 ms.
@@ -479,14 +479,14 @@ public class TwoDScreenVideoPlayNew : MonoBehaviour, IPointerEnterHandler, IPoin
 		_lightnessBtn.image.overrideSprite = Resources.Load("UI/VideoPlayPanel/LightnessSelected", typeof(Sprite)) as Sprite;
 		_volumeBtn.image.overrideSprite = Resources.Load("UI/VideoPlayPanel/VolumeNormal", typeof(Sprite)) as Sprite;
 	}
-	void OnLihtnessSlider()
+	void OnLightnessSlider()
 	{
 		_screenMat.SetFloat("_Brightness", _lightnessSlider.value + 0.3f);
 	}
 	void OnLightnessSliderDown()
 	{
-		LightnessSliderUpdataDrag(_eventData);
-		OnLihtnessSlider();
+		LightnessSliderUpdateDrag(_eventData);
+		OnLightnessSlider();
 		UpdateOffSet(_eventData);
 	}
 	void OnSelectionBtn()
@@ -524,10 +524,10 @@ public class TwoDScreenVideoPlayNew : MonoBehaviour, IPointerEnterHandler, IPoin
 		}
 		if (_currentSelectedUiName == "VolumeSliderBackground")
 		{
-			if (_volumHandleRect != null && RectTransformUtility.RectangleContainsScreenPoint(_volumHandleRect, eventData.position, eventData.enterEventCamera))
+			if (_volumeHandleRect != null && RectTransformUtility.RectangleContainsScreenPoint(_volumeHandleRect, eventData.position, eventData.enterEventCamera))
 			{
 				Vector2 localMousePos;
-				if (RectTransformUtility.ScreenPointToLocalPointInRectangle(_volumHandleRect, eventData.position, eventData.pressEventCamera, out localMousePos))
+				if (RectTransformUtility.ScreenPointToLocalPointInRectangle(_volumeHandleRect, eventData.position, eventData.pressEventCamera, out localMousePos))
 				{
 					// This is where the gaze sat inside the handle. The next drag subtracts it so
 					// the handle does not jump by that amount.
@@ -602,7 +602,7 @@ public class TwoDScreenVideoPlayNew : MonoBehaviour, IPointerEnterHandler, IPoin
 			}
 		}
 	}
-	void LightnessSliderUpdataDrag(PointerEventData eventData)
+	void LightnessSliderUpdateDrag(PointerEventData eventData)
 	{
 		if (_lightnessSliderRect != null)
 		{
