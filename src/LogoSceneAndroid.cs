@@ -12,12 +12,12 @@ public class LogoSceneAndroid : MonoBehaviour
     public void GetUrlForAndroid(string URL)
     {
         Debug.Log("GetUrlForAndroid:------------------URL=" + URL);
-        string[] parsms = URL.Split(',');
-        if (parsms[0] != string.Empty && parsms[0] != null && parsms[1] != string.Empty && parsms[1] != null && parsms[2] != null && parsms[2] != string.Empty)
+        string[] parts = URL.Split(',');
+        if (parts[0] != string.Empty && parts[0] != null && parts[1] != string.Empty && parts[1] != null && parts[2] != null && parts[2] != string.Empty)
         {
-            UIStateCenter.Instance.PlayVideoUrl = parsms[0];
-            UIStateCenter.Instance.AndroidSceneType = parsms[1];
-            UIStateCenter.Instance.AndroidSceneBg = parsms[2];
+            UIStateCenter.Instance.PlayVideoUrl = parts[0];
+            UIStateCenter.Instance.AndroidSceneType = parts[1];
+            UIStateCenter.Instance.AndroidSceneBg = parts[2];
             UIStateCenter.Instance.AndroidBackToMainScene = false;
         }
         else

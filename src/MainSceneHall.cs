@@ -30,7 +30,7 @@ public class MainSceneHall : MonoBehaviour,IPointerEnterHandler,IPointerExitHand
     private BoxCollider[] _childColliders;  //获取类别物体下所有的有boxCollider组件的子物体的数组
 
     private GameObject _sceneChange;
-    private GameObject _dya;
+    private GameObject _day;
     private GameObject _night;
     private GameObject _resetBtn;  //三个切换背景按钮 分别为白天，黑夜和切换按钮
     public GameObject BG;   //整个背景
@@ -53,7 +53,7 @@ public class MainSceneHall : MonoBehaviour,IPointerEnterHandler,IPointerExitHand
     //描述每一个类型对应的索引
     private Dictionary<string, int> pageIndexDic = new Dictionary<string, int>();
     //描述每一个栏目对应的3Dobj
-    private Dictionary<string, GameObject> columeObjDic = new Dictionary<string, GameObject>();
+    private Dictionary<string, GameObject> columnObjDic = new Dictionary<string, GameObject>();
 
     bool showBtn=false;
 
@@ -111,7 +111,7 @@ public class MainSceneHall : MonoBehaviour,IPointerEnterHandler,IPointerExitHand
     {
         //查找子节点
         _sceneChange = GameObject.Find("ChangeBgBtn");
-        _dya = GameObject.Find("Day");
+        _day = GameObject.Find("Day");
         _night = GameObject.Find("Night");
         _upButtonObj = GameObject.Find("LookUpBtn");
         _downButtonObj = GameObject.Find("LookDownBtn");
@@ -131,12 +131,12 @@ public class MainSceneHall : MonoBehaviour,IPointerEnterHandler,IPointerExitHand
         _publicDampingImage = Camera.main.GetComponentInChildren<Image>();
 
         //增加视频类别和3Dobj的对象键值对
-        columeObjDic.Add(_CinemaColumnObj.name, _CinemaColumnObj);
-        columeObjDic.Add(_BeautyColumnObj.name, _BeautyColumnObj);
-        columeObjDic.Add(_VipColumnObj.name, _VipColumnObj);
-        columeObjDic.Add(_ShowsObj.name, _ShowsObj);
-        columeObjDic.Add(_TourColumnObj.name, _TourColumnObj);
-        columeObjDic.Add(_SportsColumnObj.name, _SportsColumnObj);
+        columnObjDic.Add(_CinemaColumnObj.name, _CinemaColumnObj);
+        columnObjDic.Add(_BeautyColumnObj.name, _BeautyColumnObj);
+        columnObjDic.Add(_VipColumnObj.name, _VipColumnObj);
+        columnObjDic.Add(_ShowsObj.name, _ShowsObj);
+        columnObjDic.Add(_TourColumnObj.name, _TourColumnObj);
+        columnObjDic.Add(_SportsColumnObj.name, _SportsColumnObj);
 
         // 注册事件状态
         UIStateCenter.Instance.AddUiState(_upButtonObj.name, false);
@@ -152,7 +152,7 @@ public class MainSceneHall : MonoBehaviour,IPointerEnterHandler,IPointerExitHand
         UIStateCenter.Instance.AddUiState(_CinemaColumnObj.name, false);
 
         UIStateCenter.Instance.AddChildImage( _sceneChange.name, _publicDampingImage);
-        UIStateCenter.Instance.AddChildImage( _dya.name, _publicDampingImage);
+        UIStateCenter.Instance.AddChildImage( _day.name, _publicDampingImage);
         UIStateCenter.Instance.AddChildImage( _night.name, _publicDampingImage);
         UIStateCenter.Instance.AddChildImage( _resetBtn.name, _publicDampingImage);
 
@@ -176,7 +176,7 @@ public class MainSceneHall : MonoBehaviour,IPointerEnterHandler,IPointerExitHand
         UIStateCenter.Instance.AddVideoType(_SportsColumnObj.name, Data.VideoType.Sports);
 
         //初始化换背景按钮状态
-        _dya.SetActive(false);
+        _day.SetActive(false);
         _night.SetActive(false);
 
     }
@@ -217,7 +217,7 @@ public class MainSceneHall : MonoBehaviour,IPointerEnterHandler,IPointerExitHand
     /// <summary>
     /// 判断选中的index用于控制操作物体后显示的序列
     /// </summary>
-    public void JudgeSlectedIndex()
+    public void JudgeSelectedIndex()
     {
         if (UIStateCenter.Instance.VideoClassObjPos.Count > 0)
         {
@@ -315,7 +315,7 @@ public class MainSceneHall : MonoBehaviour,IPointerEnterHandler,IPointerExitHand
         }
         else
         {
-            JudgeSlectedIndex();
+            JudgeSelectedIndex();
         }
     }
 
@@ -376,7 +376,7 @@ public class MainSceneHall : MonoBehaviour,IPointerEnterHandler,IPointerExitHand
         if (DownloadManager.Instance.DownloadTextureFinished)
         {
             SetUITexture();
-            EnableCollier();
+            EnableCollider();
             DownloadManager.Instance.DownloadTextureFinished = false;
             UIStateCenter.Instance.PlayLoadingAnimation = false;
             ControlColumnBtnColliderActive(true);
@@ -448,13 +448,13 @@ public class MainSceneHall : MonoBehaviour,IPointerEnterHandler,IPointerExitHand
                 if (Data.Instance.VideoTypeDic[_selectedVideoType].ContainsKey(_selectedVideoChildType)
                     && Data.Instance.VideoTypeDic[_selectedVideoType][_selectedVideoChildType].videoInfo.Count > j)
                 {
-                    uiControl.SetVideoURl(ReturnVideoUrl(Data.Instance.VideoTypeDic[_selectedVideoType][_selectedVideoChildType].videoInfo[j]));
+                    uiControl.SetVideoUrl(ReturnVideoUrl(Data.Instance.VideoTypeDic[_selectedVideoType][_selectedVideoChildType].videoInfo[j]));
                     uiControl.SetVideoInfo(_selectedVideoType,_selectedVideoChildType,j,Data.Instance.VideoTypeDic[_selectedVideoType][_selectedVideoChildType].videoSourceType[j]);
                 }
                 else
                 {
                     // A slot with no catalogue entry still gets a playable default URL.
-                    uiControl.SetVideoURl("http://vod.example/default/f0.f30.mp4");
+                    uiControl.SetVideoUrl("http://vod.example/default/f0.f30.mp4");
                 }
 
                 if (DownloadManager.Instance.TextureResourceDic.ContainsKey(_selectedVideoChildType))
@@ -508,7 +508,7 @@ public class MainSceneHall : MonoBehaviour,IPointerEnterHandler,IPointerExitHand
                 //根据页来描述对应的id
                 int currentCount = j+(pageIndexDic[_selectedVideoChildType] - 1) *4;
                 //更新对应视频的URL
-                uiControl.SetVideoURl(ReturnVideoUrl(Data.Instance.VideoTypeDic[_selectedVideoType][_selectedVideoChildType].videoInfo[currentCount]));
+                uiControl.SetVideoUrl(ReturnVideoUrl(Data.Instance.VideoTypeDic[_selectedVideoType][_selectedVideoChildType].videoInfo[currentCount]));
                 uiControl.SetVideoInfo(_selectedVideoType, _selectedVideoChildType, currentCount, Data.Instance.VideoTypeDic[_selectedVideoType][_selectedVideoChildType].videoSourceType[currentCount]);
             }
             else
@@ -544,7 +544,7 @@ public class MainSceneHall : MonoBehaviour,IPointerEnterHandler,IPointerExitHand
             if (currentCount < Data.Instance.VideoTypeDic[_selectedVideoType][_selectedVideoChildType].videoInfo.Count)
             {
                 //更新对应视频的URL
-                uiControl.SetVideoURl(ReturnVideoUrl(Data.Instance.VideoTypeDic[_selectedVideoType][_selectedVideoChildType].videoInfo[currentCount]));
+                uiControl.SetVideoUrl(ReturnVideoUrl(Data.Instance.VideoTypeDic[_selectedVideoType][_selectedVideoChildType].videoInfo[currentCount]));
                 uiControl.SetVideoInfo(_selectedVideoType, _selectedVideoChildType, currentCount, Data.Instance.VideoTypeDic[_selectedVideoType][_selectedVideoChildType].videoSourceType[currentCount]);
             }
             else
@@ -711,7 +711,7 @@ public class MainSceneHall : MonoBehaviour,IPointerEnterHandler,IPointerExitHand
                 SearchClickEvent();
                 break;
             case "ChangeBgBtn":
-                SceneChangClickEvent();
+                SceneChangeClickEvent();
                 break;
             case "Day":
                 DayClickEvent();
@@ -729,7 +729,7 @@ public class MainSceneHall : MonoBehaviour,IPointerEnterHandler,IPointerExitHand
     /// <summary>
     /// 场景切换点击事件
     /// </summary>
-    private void SceneChangClickEvent()
+    private void SceneChangeClickEvent()
     {
         // The same button toggles the Day and Night choices on and off.
         if (!showBtn)
@@ -745,10 +745,10 @@ public class MainSceneHall : MonoBehaviour,IPointerEnterHandler,IPointerExitHand
     }
 
     //显示白天晚上切换按钮
-    private void ShowChangeBG(bool t)
+    private void ShowChangeBG(bool active)
     {
-        _dya.SetActive(t);
-        _night.SetActive(t);
+        _day.SetActive(active);
+        _night.SetActive(active);
     }
 
     private void DayClickEvent()
@@ -781,7 +781,7 @@ public class MainSceneHall : MonoBehaviour,IPointerEnterHandler,IPointerExitHand
     /// <param name="currentColumn"></param>
     private void SetColumnImage(string currentColumn)
     {
-        foreach (var key in columeObjDic)
+        foreach (var key in columnObjDic)
         {
             if (key.Key!=currentColumn)
             {
@@ -898,7 +898,7 @@ public class MainSceneHall : MonoBehaviour,IPointerEnterHandler,IPointerExitHand
         _rightButtonObj.gameObject.SetActive(false);
     }
 
-    private void EnableCollier()
+    private void EnableCollider()
     {
         for (int i = 0; i < videoClass.Count; i++)
         {
@@ -1060,8 +1060,8 @@ public class MainSceneHall : MonoBehaviour,IPointerEnterHandler,IPointerExitHand
         // The reset button is placed _Distance behind the camera along its view direction. Only x
         // and z follow the camera, so its height stays fixed, and it is turned to the camera's
         // yaw.
-        Vector3 m_BackDirectionPos = Camera.main.transform.position - Camera.main.transform.forward * _Distance;
-        _resetBtn.transform.position = new Vector3(m_BackDirectionPos.x, _resetBtn.transform.position.y, m_BackDirectionPos.z);
+        Vector3 backDirectionPos = Camera.main.transform.position - Camera.main.transform.forward * _Distance;
+        _resetBtn.transform.position = new Vector3(backDirectionPos.x, _resetBtn.transform.position.y, backDirectionPos.z);
         _resetBtn.transform.eulerAngles = new Vector3(0, Camera.main.transform.eulerAngles.y, 0);
     }
 
@@ -1225,7 +1225,7 @@ public class MainSceneHall : MonoBehaviour,IPointerEnterHandler,IPointerExitHand
         ControlLoadUI();
         // ControlColliderEnabled is called first so that groups outside the centre are disabled.
         // DisableCollider then also switches off the centred group and all arrows until the
-        // thumbnails arrive, and EnableCollier turns them back on.
+        // thumbnails arrive, and EnableCollider turns them back on.
         ControlColliderEnabled();
         DisableCollider();
         ControlColumnBtnColliderActive(false);
@@ -1253,7 +1253,7 @@ public class MainSceneHall : MonoBehaviour,IPointerEnterHandler,IPointerExitHand
             pageIndexDic[_selectedVideoChildType] = UIStateCenter.Instance.MainSceneCurrentPageIndex;
             //根据记忆的PageIndex来加载对应的texture
             UpdateUITextureByCurrentVideoTexture();
-            EnableCollier();
+            EnableCollider();
             ControlColumnBtnColliderActive(true);
         }
         else
@@ -1289,7 +1289,7 @@ public class MainSceneHall : MonoBehaviour,IPointerEnterHandler,IPointerExitHand
     /// <param name="isDownloadFinished"></param>
     private void ControlColumnBtnColliderActive(bool isDownloadFinished)
     {
-        foreach (var key in columeObjDic)
+        foreach (var key in columnObjDic)
         {
             //当资源下载完成时才激活，防止下载方法重复重入
             if (isDownloadFinished)
@@ -1316,20 +1316,20 @@ public class MainSceneHall : MonoBehaviour,IPointerEnterHandler,IPointerExitHand
         // The ToString of the entered GameObject starts with its name, followed by a space and the
         // type in brackets. Taking the first token recovers the name, so every key in
         // UIStateCenter must be a name without spaces.
-        string[] iamge = ((object)data.pointerEnter).ToString().Split(' ');
+        string[] names = data.pointerEnter.ToString().Split(' ');
         //根据视频类别判断是否响应OnPointerEnter
-        if (UIStateCenter.Instance.VideoTypeWithUIDic.ContainsKey(iamge[0]))
+        if (UIStateCenter.Instance.VideoTypeWithUIDic.ContainsKey(names[0]))
         {
-            if (UIStateCenter.Instance.VideoTypeWithUIDic[iamge[0]].ToString()== _selectedVideoType)
+            if (UIStateCenter.Instance.VideoTypeWithUIDic[names[0]].ToString()== _selectedVideoType)
             {
                 return;
             }
         }
 
-        _currentSelectedUiName = iamge[0];
-        if (UIStateCenter.Instance.uiStateDic.ContainsKey(iamge[0]))
+        _currentSelectedUiName = names[0];
+        if (UIStateCenter.Instance.uiStateDic.ContainsKey(names[0]))
         {
-            UIStateCenter.Instance.uiStateDic[iamge[0]] = true;
+            UIStateCenter.Instance.uiStateDic[names[0]] = true;
         }
 
     }
@@ -1338,7 +1338,7 @@ public class MainSceneHall : MonoBehaviour,IPointerEnterHandler,IPointerExitHand
     {
         // The name is taken the same way as in OnPointerEnter. The mask is reset by
         // _currentSelectedUiName, not by this name.
-        string[] iamge = ((object)data.pointerEnter).ToString().Split(' ');
+        string[] names = data.pointerEnter.ToString().Split(' ');
         if (UIStateCenter.Instance.UIChildImageDic.ContainsKey(_currentSelectedUiName) && _currentSelectedUiName!= string.Empty)
         {
             UIStateCenter.Instance.UIChildImageDic[_currentSelectedUiName].fillAmount = 0f;
@@ -1346,9 +1346,9 @@ public class MainSceneHall : MonoBehaviour,IPointerEnterHandler,IPointerExitHand
 
         _currentSelectedUiName = string.Empty;
 
-        if (UIStateCenter.Instance.uiStateDic.ContainsKey(iamge[0]))
+        if (UIStateCenter.Instance.uiStateDic.ContainsKey(names[0]))
         {
-            UIStateCenter.Instance.uiStateDic[iamge[0]] = false;
+            UIStateCenter.Instance.uiStateDic[names[0]] = false;
         }
     }
 }

@@ -3,7 +3,7 @@ using UnityEngine.UI;
 using UnityEngine.EventSystems;
 
 public class MainScenePage : MonoBehaviour,IPointerEnterHandler,IPointerExitHandler {
-	private Image _publicDamingImage;
+	private Image _publicDampingImage;
 	private GameObject _playBtn;
 	private GameObject _frame;
 	private string _videoUrl;
@@ -19,7 +19,7 @@ public class MainScenePage : MonoBehaviour,IPointerEnterHandler,IPointerExitHand
 		_playBtn = this.transform.FindChild ("PlayBtn").gameObject;
 		// Every page and button takes the first Image under the main camera, so they all share one
 		// fill image.
-		_publicDamingImage = Camera.main.GetComponentInChildren<Image> ();
+		_publicDampingImage = Camera.main.GetComponentInChildren<Image> ();
 	}
 
 	public void SetPageName(string type){
@@ -30,7 +30,7 @@ public class MainScenePage : MonoBehaviour,IPointerEnterHandler,IPointerExitHand
 		// word, so names must hold no spaces.
 		_playBtn.name = this.gameObject.name + "." + _playBtn.name;
 		UIStateCenter.Instance.AddUiState(_playBtn.name, false);
-		UIStateCenter.Instance.MainSceneAddChildImage(_playBtn.gameObject.name, _publicDamingImage);
+		UIStateCenter.Instance.MainSceneAddChildImage(_playBtn.gameObject.name, _publicDampingImage);
 	}
 
 	public void SetVideoScreenShot(Texture tex){
@@ -41,13 +41,13 @@ public class MainScenePage : MonoBehaviour,IPointerEnterHandler,IPointerExitHand
 		this.gameObject.GetComponent<MeshRenderer> ().material.mainTexture = Resources.Load ("UI/TitleTexture/Default") as Texture;
 	}
 
-	public void SetVideoURl(string url){
+	public void SetVideoUrl(string url){
 		_videoUrl = url;
 	}
 
-	public void SetVideoInfo(string columnName,string classidyName,int pageIndex,int sourceType){
+	public void SetVideoInfo(string columnName,string classifyName,int pageIndex,int sourceType){
 		this._columnName = columnName;
-		this._classifyName = classidyName;
+		this._classifyName = classifyName;
 		this._pageIndex = pageIndex;
 		this._sourceType = sourceType;
 	}

@@ -4,13 +4,13 @@ using UnityEngine.UI;
 public class MainScenePageGroup : MonoBehaviour {
 	private GameObject _title;
 
-	private Image _publicDamingImage;
+	private Image _publicDampingImage;
 
 
 
 	void Awake(){
 		_title = this.transform.FindChild ("Title").gameObject;
-		_publicDamingImage = Camera.main.GetComponentInChildren<Image> ();
+		_publicDampingImage = Camera.main.GetComponentInChildren<Image> ();
 	}
 
 	/// <summary>
@@ -26,7 +26,7 @@ public class MainScenePageGroup : MonoBehaviour {
 	}
 
 	public void Destroy(){
-		GameObject.Destroy (this.gameObject.gameObject);
+		GameObject.Destroy (this.gameObject);
 	}
 
 

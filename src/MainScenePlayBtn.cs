@@ -6,7 +6,7 @@ using UnityEngine.EventSystems;
 
 
 public class MainScenePlayBtn : MonoBehaviour,IPointerEnterHandler,IPointerExitHandler {
-	private Image _publicDamingImage;
+	private Image _publicDampingImage;
 	private string _videoUrl;
 	private string _columnName;
 	private string _classifyName;
@@ -14,12 +14,12 @@ public class MainScenePlayBtn : MonoBehaviour,IPointerEnterHandler,IPointerExitH
 	private int _sourceType;
 	private string _seriesName;
 
-	private GameObject _downloadMangaerObj;
+	private GameObject _downloadManagerObj;
 	private string _currentSelectedUiName = string.Empty;
 
 	void Awake(){
-		_publicDamingImage = Camera.main.GetComponentInChildren<Image> ();
-		_downloadMangaerObj = GameObject.Find ("DownloadManager").gameObject;
+		_publicDampingImage = Camera.main.GetComponentInChildren<Image> ();
+		_downloadManagerObj = GameObject.Find ("DownloadManager").gameObject;
 	}
 
 	void Update(){
@@ -28,7 +28,7 @@ public class MainScenePlayBtn : MonoBehaviour,IPointerEnterHandler,IPointerExitH
 			// Image clamps fillAmount to 1, so this equality is reached. At 0.5 per second a full
 			// fill takes two seconds of hovering.
 			if (UIStateCenter.Instance.MainScenePageChildImageDic [_currentSelectedUiName].fillAmount == 1) {
-				OnSlectedEvent ();
+				OnSelectedEvent ();
 				// Starting the fill over means another load needs a further two seconds of
 				// hovering.
 				UIStateCenter.Instance.MainScenePageChildImageDic [_currentSelectedUiName].fillAmount = 0;
@@ -44,14 +44,14 @@ public class MainScenePlayBtn : MonoBehaviour,IPointerEnterHandler,IPointerExitH
 		this._seriesName = name;
 	}
 
-	public void SetVideoInfo(string columnName,string classidyName,int pageIndex,int sourceType){
+	public void SetVideoInfo(string columnName,string classifyName,int pageIndex,int sourceType){
 		this._columnName = columnName;
-		this._classifyName = classidyName;
+		this._classifyName = classifyName;
 		this._pageIndex = pageIndex;
 		this._sourceType = sourceType;
 	}
 
-	private void OnSlectedEvent(){
+	private void OnSelectedEvent(){
 		// Types 1 and 3 both open the 2D scene. Any other value opens nothing.
 		switch(_sourceType){
 		case 1 :
@@ -81,18 +81,18 @@ public class MainScenePlayBtn : MonoBehaviour,IPointerEnterHandler,IPointerExitH
 		UIStateCenter.Instance.VideoPlayPageIndex = _pageIndex;
 		SceneManager.LoadSceneAsync (sceneName);
 		// Keeps the download manager alive through the scene change.
-		GameObject.DontDestroyOnLoad (_downloadMangaerObj);
+		GameObject.DontDestroyOnLoad (_downloadManagerObj);
 	}
 
 	public void OnPointerEnter(PointerEventData eventData){
 		// pointerEnter.ToString() gives "name (UnityEngine.GameObject)", so the first word is the
 		// object name that MainScenePage registered.
-		string[] an = eventData.pointerEnter.ToString ().Split (' ');
-		_currentSelectedUiName = an[0];
+		string[] names = eventData.pointerEnter.ToString ().Split (' ');
+		_currentSelectedUiName = names[0];
 	}
 
 	public void OnPointerExit(PointerEventData eventData){
-		string[] an = eventData.pointerEnter.ToString ().Split (' ');
+		string[] names = eventData.pointerEnter.ToString ().Split (' ');
 		// Resetting the fill and clearing the name stops Update from filling.
 		if (UIStateCenter.Instance.MainScenePageChildImageDic.ContainsKey (_currentSelectedUiName)&&_currentSelectedUiName!=string.Empty) {
 			UIStateCenter.Instance.MainScenePageChildImageDic[_currentSelectedUiName].fillAmount = 0;

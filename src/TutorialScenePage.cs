@@ -9,12 +9,12 @@ public class TutorialScenePage : MonoBehaviour, IPointerEnterHandler, IPointerEx
 {
 	private GameObject _playBtn;
 	private GameObject _frame;
-	private Image _publicDamingImage;
+	private Image _publicDampingImage;
 	void Awake()
 	{
 		_frame = transform.FindChild ("Frame").gameObject; 
 		_playBtn = transform.FindChild ("PlayBtn").gameObject;
-		_publicDamingImage = Camera.main.GetComponentInChildren<Image> ();
+		_publicDampingImage = Camera.main.GetComponentInChildren<Image> ();
 	}
 
 
@@ -24,7 +24,7 @@ public class TutorialScenePage : MonoBehaviour, IPointerEnterHandler, IPointerEx
 		gameObject.name = type+"."+gameObject.name;
 		_playBtn.name = gameObject.name + "." + _playBtn.name;
 		// Dictionary.Add throws on a repeat key, so each page may be named only once.
-		UIStateCenter.Instance.TutorialScenePageChildImageDic.Add (_playBtn.gameObject.name, _publicDamingImage);
+		UIStateCenter.Instance.TutorialScenePageChildImageDic.Add (_playBtn.gameObject.name, _publicDampingImage);
 	}
 
 	public void SetVideoScreenShot(string textureName)

@@ -8,11 +8,11 @@ public class TutorialScenePageGroup : MonoBehaviour {
 	
 
 	private GameObject _title;
-	private Image _publicDamingImage;
+	private Image _publicDampingImage;
 	void Awake()
 	{
 		_title = transform.FindChild ("Title").gameObject; 
-		_publicDamingImage = Camera.main.GetComponentInChildren<Image> ();
+		_publicDampingImage = Camera.main.GetComponentInChildren<Image> ();
 	}
 	public void SetTitleName(string  type)
 	{
@@ -28,6 +28,6 @@ public class TutorialScenePageGroup : MonoBehaviour {
 	public void Destroy()
 	{
 		// Calls Object.Destroy on this object; the parameterless method is a separate overload.
-		Destroy (gameObject.gameObject);
+		Destroy (gameObject);
 	}
 }

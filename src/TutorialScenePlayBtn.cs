@@ -9,7 +9,7 @@ using UnityEngine.UI;
 /// </summary>
 public class TutorialScenePlayBtn : MonoBehaviour, IPointerEnterHandler,IPointerExitHandler {
 
-	private Image _publicDamingImage;
+	private Image _publicDampingImage;
 	private string _currentSelectedUiName=string.Empty;
 
 	// Use this for initialization
