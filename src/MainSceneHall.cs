@@ -646,15 +646,15 @@ public class MainSceneHall : MonoBehaviour,IPointerEnterHandler,IPointerExitHand
     /// <summary>
     /// 加载选中对应视频信息
     /// </summary>
-    /// <param name="_selectedUIName"></param>
-    private void GetLoadVideoInfo(string _selectedUIName)
+    /// <param name="selectedUIName"></param>
+    private void GetLoadVideoInfo(string selectedUIName)
     {
         _selectedVideoType = string.Empty;
         _selectedVideoChildType = string.Empty;
         //获取当前视频类别
-        if (UIStateCenter.Instance.VideoTypeWithUIDic.ContainsKey(_selectedUIName))
+        if (UIStateCenter.Instance.VideoTypeWithUIDic.ContainsKey(selectedUIName))
         {
-            _selectedVideoType = UIStateCenter.Instance.VideoTypeWithUIDic[_selectedUIName].ToString();
+            _selectedVideoType = UIStateCenter.Instance.VideoTypeWithUIDic[selectedUIName].ToString();
             UIStateCenter.Instance.CurrentSelectedVideoType = _selectedVideoType;
             //获取当前视频类别对应的视频数量（类别）
             if (Data.Instance.VideoTypeDic.ContainsKey(_selectedVideoType))

@@ -16,7 +16,7 @@ public class ThreeDChangeBg : MonoBehaviour, IPointerEnterHandler, IPointerExitH
     /// <summary>
     /// True while the Home texture is assumed to show, so the first trigger switches to Bar.
     /// </summary>
-    bool homeGg = true;
+    bool homeBg = true;
 
     void Awake()
     {
@@ -55,15 +55,15 @@ public class ThreeDChangeBg : MonoBehaviour, IPointerEnterHandler, IPointerExitH
 
     void OnChangeBgEvent()
     {
-        if (homeGg)
+        if (homeBg)
         {
-            homeGg = false;
+            homeBg = false;
             // Accessing material creates a per-renderer copy, so only this backdrop changes.
             m_Bg.GetComponent<MeshRenderer>().material.mainTexture = Resources.Load("UI/Texture/Bar") as Texture;
         }
         else
         {
-            homeGg = true;
+            homeBg = true;
             m_Bg.GetComponent<MeshRenderer>().material.mainTexture = Resources.Load("UI/Texture/Home") as Texture;
 
         }

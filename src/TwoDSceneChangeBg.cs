@@ -18,7 +18,7 @@ public class TwoDSceneChangeBg : MonoBehaviour, IPointerEnterHandler, IPointerEx
 
     string m_currentSelectedUiName = string.Empty;
 
-    bool homeGg = true;
+    bool homeBg = true;
 
     private void Awake()
     {
@@ -72,16 +72,16 @@ public class TwoDSceneChangeBg : MonoBehaviour, IPointerEnterHandler, IPointerEx
 
     void OnChangeBgEvent()
     {
-        // homeGg starts true, so the first selection loads the Bar texture and later ones
+        // homeBg starts true, so the first selection loads the Bar texture and later ones
         // alternate with Home.
-        if (homeGg)
+        if (homeBg)
         {
-            homeGg = false;
+            homeBg = false;
             m_Bg.GetComponent<MeshRenderer>().material.mainTexture = Resources.Load("UI/Texture/Bar") as Texture;
         }
         else
         {
-            homeGg = true;
+            homeBg = true;
             m_Bg.GetComponent<MeshRenderer>().material.mainTexture = Resources.Load("UI/Texture/Home") as Texture;
         }
     }
