@@ -255,19 +255,19 @@ public class MainSceneHall : MonoBehaviour,IPointerEnterHandler,IPointerExitHand
 
             // Group prefabs are loaded by category index, so a "Prefabs/Group{i}" prefab must
             // exist for every i below _videoTypeCount.
-            GameObject ob = Instantiate(Resources.Load("Prefabs/Group" + i)) as GameObject;
-            ob.transform.parent = GameObject.Find("MainPage").GetComponent<Transform>();
+            GameObject group = Instantiate(Resources.Load("Prefabs/Group" + i)) as GameObject;
+            group.transform.parent = GameObject.Find("MainPage").GetComponent<Transform>();
             // The child type must contain a '.'. The part after the first dot, appended to the
             // type, names the title image.
             string[] str = _selectedVideoChildType.Split('.');
-            ob.gameObject.GetComponent<MainScenePageGroup>().SetTitleImage(_selectedVideoType + str[1]);
-            ob.gameObject.GetComponent<MainScenePageGroup>().SetTitleName(_selectedVideoChildType);
+            group.GetComponent<MainScenePageGroup>().SetTitleImage(_selectedVideoType + str[1]);
+            group.GetComponent<MainScenePageGroup>().SetTitleName(_selectedVideoChildType);
             // The loop runs over every child except the last one. The last child of a group prefab
             // is not a MainScenePage slot.
-            for (int j = 0; j < ob.transform.childCount - 1; j++)
+            for (int j = 0; j < group.transform.childCount - 1; j++)
             {
                 //获取子节点下的ui
-                var ui = ob.transform.GetChild(j).GetComponent<MainScenePage>();
+                var ui = group.transform.GetChild(j).GetComponent<MainScenePage>();
                 if ( ui == null)
                 {
                     Debug.Log("ui==null");
@@ -275,7 +275,7 @@ public class MainSceneHall : MonoBehaviour,IPointerEnterHandler,IPointerExitHand
                 ui.SetPageName(_selectedVideoChildType);
                 ui.SetVideoScreenShotDefault();
             }
-            videoClass.Add(ob);
+            videoClass.Add(group);
             //根据是否第一次加载，来判断是否需要弹出动画,true代表第一次加载需要弹出动画
             if (isFirstLoad)
             {
@@ -285,16 +285,14 @@ public class MainSceneHall : MonoBehaviour,IPointerEnterHandler,IPointerExitHand
                 if (i < 3)
                 {
                     videoClass[i].transform.localPosition = _showPos[i];
-                    Quaternion qua = Quaternion.Euler(-90f, -180f, -180f);
-                    videoClass[i].transform.localRotation = qua;
+                    videoClass[i].transform.localRotation = Quaternion.Euler(-90f, -180f, -180f);
                     //添加到全局缓存
                     UIStateCenter.Instance.VideoClassObjPos.Add(i, videoClass[i].transform.localPosition);
                 }
                 else
                 {
                     videoClass[i].transform.localPosition = _showPos[3];
-                    Quaternion qua = Quaternion.Euler(-90f, -180f, -180f);
-                    videoClass[i].transform.localRotation = qua;
+                    videoClass[i].transform.localRotation = Quaternion.Euler(-90f, -180f, -180f);
                     //添加到全局缓存
                     UIStateCenter.Instance.VideoClassObjPos.Add(i, videoClass[i].transform.localPosition);
                 }
@@ -303,8 +301,7 @@ public class MainSceneHall : MonoBehaviour,IPointerEnterHandler,IPointerExitHand
             {
                 //根据缓存的位置来赋值位置，无需动画
                 videoClass[i].transform.localPosition = UIStateCenter.Instance.VideoClassObjPos[i];
-                Quaternion qua = Quaternion.Euler(-90f, -180f, -180f);
-                videoClass[i].transform.localRotation = qua;
+                videoClass[i].transform.localRotation = Quaternion.Euler(-90f, -180f, -180f);
             }
         }
         //确定当前选中的index
@@ -431,7 +428,7 @@ public class MainSceneHall : MonoBehaviour,IPointerEnterHandler,IPointerExitHand
         for (int i = 0; i < videoClass.Count; i++)
         {
             //存储每个类型第一次加载或者更新时对应的图片
-            List<Texture> lis = new List<Texture>();
+            List<Texture> textures = new List<Texture>();
 
             GetVideoType(i);
 
@@ -462,7 +459,7 @@ public class MainSceneHall : MonoBehaviour,IPointerEnterHandler,IPointerExitHand
                     if (DownloadManager.Instance.TextureResourceDic[_selectedVideoChildType].Count > j)
                     {
                         uiControl.SetVideoScreenShot(DownloadManager.Instance.TextureResourceDic[_selectedVideoChildType][j]);
-                        lis.Add(DownloadManager.Instance.TextureResourceDic[_selectedVideoChildType][j]);
+                        textures.Add(DownloadManager.Instance.TextureResourceDic[_selectedVideoChildType][j]);
                     }
                 }
             }
@@ -470,7 +467,7 @@ public class MainSceneHall : MonoBehaviour,IPointerEnterHandler,IPointerExitHand
             if (isFirstLoad)
             {
                 //添加当前视频截图键值对，每次下载资源都更新指定类型下所有Texture,成绩量保持最新的下载资源
-                UIStateCenter.Instance.AddCurrentVideoTexture(_selectedVideoChildType, lis);
+                UIStateCenter.Instance.AddCurrentVideoTexture(_selectedVideoChildType, textures);
             }
             else
             {
@@ -478,7 +475,7 @@ public class MainSceneHall : MonoBehaviour,IPointerEnterHandler,IPointerExitHand
                 if (UIStateCenter.Instance.VideoPlayClassifyName!= _selectedVideoChildType)
                 {
                     UIStateCenter.Instance.CurrentVideoTextureDic[_selectedVideoChildType].Clear();
-                    UIStateCenter.Instance.CurrentVideoTextureDic[_selectedVideoChildType].AddRange(lis);
+                    UIStateCenter.Instance.CurrentVideoTextureDic[_selectedVideoChildType].AddRange(textures);
                 }
             }
         }
@@ -589,9 +586,9 @@ public class MainSceneHall : MonoBehaviour,IPointerEnterHandler,IPointerExitHand
     private void GetVideoType(int index)
     {
         //先找到对应index的所有视频类型
-        var lis = Data.Instance.VideoTypeToIntDic.Where(q => q.Value == index).Select(q => q.Key).ToList();
+        var childTypes = Data.Instance.VideoTypeToIntDic.Where(q => q.Value == index).Select(q => q.Key).ToList();
         //逐一匹配视频类型
-        foreach (var item in lis)
+        foreach (var item in childTypes)
         {
             // _selectedVideoType is used as a regex pattern against keys such as "Vip.SoapOpera".
             // If several keys map to the same index and match, the last one wins. If none match,
